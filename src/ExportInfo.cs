@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using System.Linq;
 using DevExpress.XtraEditors;
 using Resto.Data;
-using braratroCoffeHouseInterface;
+using iikoCoffeHouseInterface;
 
-using braratroCoffeHouseIntegration;
+using iikoCoffeHouseIntegration;
 using Resto.Common.Extensions;
 using Resto.Framework.Common;
 using Resto.Framework.Common.Crypto;
@@ -87,7 +87,7 @@ namespace ViewFilesUtility
                         return;
                     }
                     //список сессий
-                    braratroCoffeHouseIntegration.braratroCoffeHouseIntegration
+                    iikoCoffeHouseIntegration.iikoCoffeHouseIntegration
                          .ExportOperationalDayWithOneSession(
                              sessions: sessions.Sessions,
                              sortMode: GetSaleSortMode());
@@ -96,7 +96,7 @@ namespace ViewFilesUtility
                 }
                 if (FileType.TIME_SHEET.Equals(cbExportType.EditValue))
                 {
-                    braratroCoffeHouseIntegration.braratroCoffeHouseIntegration.ExportTimeSheetToCUT(from, to,
+                    iikoCoffeHouseIntegration.iikoCoffeHouseIntegration.ExportTimeSheetToCUT(from, to,
                         ClientInfo.CoffeHouse());
                     return;
                 }
@@ -145,7 +145,7 @@ namespace ViewFilesUtility
 
 
                         //список сессий
-                        braratroCoffeHouseIntegration.braratroCoffeHouseIntegration
+                        iikoCoffeHouseIntegration.iikoCoffeHouseIntegration
                             .ExportOperationalDayWithOneSession(
                                 sessions: cafeSessions);
                        

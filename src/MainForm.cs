@@ -21,7 +21,6 @@ using log4net;
 using Resto.Common;
 using Resto.Common.Localization;
 using Resto.Data;
-using Resto.Framework.Attributes.Logging;
 using Resto.Framework.Common;
 using Resto.Framework.Common.Crypto;
 using Resto.Framework.Common.XmlSerialization;
@@ -46,6 +45,7 @@ namespace ViewFilesUtility
         public MainForm()
         	{
 		    InitializeComponent();
+		    this.gridControl1.DataSource = this.filesFilter;
 		    BaseIntegrationTool.Initialize("ViewFilesUtility");
 		    this.cbTypes.Properties.Items.Add(FileType.ALL);
 		    this.cbTypes.Properties.Items.Add(FileType.STAFF);
@@ -220,7 +220,7 @@ namespace ViewFilesUtility
         /// exception from action is caught here and reported in a message box instead of
         /// propagating; the cursor is restored in every case.
         /// </summary>
-        public static void DoSyncAction(Action action, bool showResult)
+        public static void DoSyncAction(Action action, bool showResult = true)
         {
             var savedCursor = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
@@ -1191,7 +1191,7 @@ namespace ViewFilesUtility
                 }
             }
             int nodeCategory = treeList.AddNode(nodeResto, "Cправочник категорий", "К-во: " + obj.productCategoryEnum.Count);
-            foreach (ProductCategory category in obj.productCategoryEnum)
+            foreach (iikoCoffeHouseInterface.ProductCategory category in obj.productCategoryEnum)
             {
                 int node = treeList.AddNode(nodeCategory, "Категория", "id=" + category.productCategoryId);
                 treeList.AddNode(node, "id", category.productCategoryId + "");
@@ -1202,7 +1202,7 @@ namespace ViewFilesUtility
                 }
             }
             int nodePaymentType = treeList.AddNode(nodeResto, "Cправочник типов оплат", "К-во: " + obj.paymentTypeEnum.Count);
-            foreach (PaymentType paymentType in obj.paymentTypeEnum)
+            foreach (iikoCoffeHouseInterface.PaymentType paymentType in obj.paymentTypeEnum)
             {
                 int node = treeList.AddNode(nodePaymentType, "Тип оплаты", "id=" + paymentType.paymentTypeId);
                 treeList.AddNode(node, "id", paymentType.paymentTypeId.ToString());
@@ -1274,7 +1274,7 @@ namespace ViewFilesUtility
                 }
             }
             int nodeRemovalType = treeList.AddNode(nodeResto, @"Cправочник причины удаления", "К-во: " + obj.removalTypeEnum.Count);
-            foreach (RemovalType removalType in obj.removalTypeEnum)
+            foreach (iikoCoffeHouseInterface.RemovalType removalType in obj.removalTypeEnum)
             {
                 int node = treeList.AddNode(nodeRemovalType, @"Причина удаления", @"id=" + removalType.removalTypeId);
                 treeList.AddNode(node, @"id", removalType.removalTypeId.ToString());
@@ -1355,7 +1355,7 @@ namespace ViewFilesUtility
                 if (obj.discountInfo.discountPeriods != null && obj.discountInfo.discountPeriods.Count > 0)
                 {
                     int nodePeriodsDiscount = treeList.AddNode(nodeDiscounts, "Периоды скидок", "К-во: " + obj.discountInfo.discountPeriods.Count);
-                    foreach (DiscountPeriod period in obj.discountInfo.discountPeriods)
+                    foreach (iikoCoffeHouseInterface.DiscountPeriod period in obj.discountInfo.discountPeriods)
                     {
                         int pnode = treeList.AddNode(nodePeriodsDiscount, "Период", "Название: " + period.name);
                         treeList.AddNode(pnode, "Код", period.discountPeriodId == null ? "" : period.discountPeriodId);
@@ -1538,8 +1538,8 @@ namespace ViewFilesUtility
                 catch (Exception)
                 {
                     // As a last resort the read is retried with no crypter set. If this attempt
-                    // also fails, the exception goes to the caller: OpenNewTab or the import
-                    // delegate shows it to the user.
+                    // also fails, the crypter of entry is put back and the exception goes to the
+                    // caller: OpenNewTab or the import delegate shows it to the user.
                     try
                     {
                         XMLHelper.Crypter = null;
@@ -1548,6 +1548,7 @@ namespace ViewFilesUtility
                     }
                     catch (Exception)
                     {
+                        XMLHelper.Crypter = save;
                         throw;
                     }
                 }

@@ -205,6 +205,12 @@ namespace ViewFilesUtility.Keys
             }
         }
 
+        private void OnPriceListUpdated(object sender, EventArgs e)
+        {
+            if (IsHandleCreated)
+                BeginInvoke(new InvokeDelegate(gridEvents.RefreshDataSource));
+        }
+
         private void EditMapping_FormClosed(object sender, FormClosedEventArgs e)
         {
             PriceListItemRepositoryInstance.INSTANCE.Updated -= OnPriceListUpdated;
@@ -317,7 +323,24 @@ namespace ViewFilesUtility.Keys
 
         private void ImportFromCsv()
         {
-           
+            var dialog = new OpenFileDialog { Filter = "CSV (*.csv)|*.csv" };
+            if (dialog.ShowDialog(this) != DialogResult.OK)
+                return;
+            var lines = System.IO.File.ReadAllLines(dialog.FileName);
+            var header = lines[0].Split(';').ToList();
+            int guid = header.IndexOf(gridColumnId.Caption), key = header.IndexOf(gridColumnExternalId.Caption), type = header.IndexOf(gridColumnExternalType.Caption);
+            var done = new HashSet<MappingItem>();
+            foreach (var cells in lines.Skip(1).Select(line => line.Split(';')))
+            {
+                // The n-th line naming an entity goes to its n-th row; rows without an entity are skipped.
+                var item = items.FirstOrDefault(i => i.Guid != Guid.Empty && i.Guid.ToString() == cells[guid] && done.Add(i));
+                if (item == null)
+                    continue;
+                item.ExternalId = cells[key];
+                if (type >= 0 && cells[type] != string.Empty)
+                    item.ExternalType = cells[type];
+            }
+            gridEvents.RefreshDataSource();
         }
 
    
@@ -326,7 +349,13 @@ namespace ViewFilesUtility.Keys
 
         private void ButtonSaveToCsvClick(object sender, EventArgs e)
         {
-          
+            var dialog = new SaveFileDialog { Filter = "CSV (*.csv)|*.csv" };
+            if (dialog.ShowDialog(this) != DialogResult.OK)
+                return;
+            var columns = gridEventsView.Columns.ToList();
+            var lines = new List<string> { string.Join(";", columns.Select(c => c.Caption)) };
+            lines.AddRange(items.Select(item => string.Join(";", columns.Select(c => typeof(MappingItem).GetProperty(c.FieldName).GetValue(item, null)))));
+            System.IO.File.WriteAllLines(dialog.FileName, lines, Encoding.UTF8);
         }
 
         #region Item

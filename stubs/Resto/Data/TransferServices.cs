@@ -1,0 +1,224 @@
+// Stand-in for the back-office server: its transfer services, run in process against the store
+// (ServerStore). A call is prepared first; CallSync runs it and throws before a successful
+// ServerSession.Connect.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Resto.Common;
+using Resto.Framework.Data;
+
+namespace Resto.Data
+{
+    public class ServiceCall<T>
+    {
+        private readonly Func<T> run;
+
+        internal ServiceCall(Func<T> run)
+        {
+            this.run = run;
+        }
+
+        public T CallSync()
+        {
+            if (!ServerSession.Connected)
+            {
+                throw new InvalidOperationException("Нет соединения с сервером.");
+            }
+            return run();
+        }
+    }
+
+    public static class TransferServiceClientFactory
+    {
+        public static ImportService ImportService { get; } = new ImportService();
+
+        public static ExportService ExportService { get; } = new ExportService();
+    }
+
+    public class ImportService
+    {
+        private static ServerData Data
+        {
+            get { return ServerStore.Data; }
+        }
+
+        /// <summary>Stores each entity by Id (added or replaced).</summary>
+        public ServiceCall<bool> ImportEntities(List<PersistedEntity> entities)
+        {
+            return Call(() => Data.Put(entities));
+        }
+
+        /// <summary>A session with the same department, day and number is replaced only when replaceExisting.</summary>
+        public ServiceCall<bool> ImportExternalSalesData(List<ExternalCafeSession> sessions, bool replaceExisting)
+        {
+            return Call(() =>
+            {
+                foreach (var session in sessions)
+                {
+                    var index = Data.Sessions.FindIndex(s => s.DepartmentId == session.DepartmentId && s.SessionNumber == session.SessionNumber
+                        && s.OperDay.ToDateTime() == session.OperDay.ToDateTime());
+                    session.NativeId = session.NativeId ?? Guid.NewGuid();
+                    if (index < 0)
+                    {
+                        Data.Sessions.Add(session);
+                    }
+                    else if (replaceExisting)
+                    {
+                        Data.Sessions[index] = session;
+                    }
+                }
+            });
+        }
+
+        /// <summary>Elements of the transfer type (and element type, unless null) tied to the conception (none for null).</summary>
+        public ServiceCall<List<MappingElement>> GetMappingElementsWithConception(string transferType, string elementType, Conception conception)
+        {
+            return new ServiceCall<List<MappingElement>>(() => Data.Entities.OfType<MappingElement>()
+                .Where(e => e.TransferType == transferType && (elementType == null || e.ElementType == elementType)
+                    && e.Conception?.Id == conception?.Id)
+                .ToList());
+        }
+
+        public ServiceCall<bool> ImportMappingElements(List<ByValue<MappingElement>> elements)
+        {
+            return Call(() => Data.Put(elements.Select(e => e.Value)));
+        }
+
+        public ServiceCall<bool> DeleteMappingElements(List<MappingElement> elements)
+        {
+            return Call(() => Data.Entities.RemoveAll(e => elements.Any(m => m.Id == e.Id)));
+        }
+
+        /// <summary>Programs are added or replaced by Id; the import type is kept with them.</summary>
+        public ServiceCall<bool> ImportIncentivePrograms(ClientInfo clientInfo, ExternalIncentivePrograms programs, int importType)
+        {
+            return Call(() =>
+            {
+                Data.IncentivePrograms.ImportType = importType;
+                Merge(Data.IncentivePrograms.Items, programs.Items, p => p.Id);
+            });
+        }
+
+        /// <summary>Announcements are added or replaced by Id; the import type is kept with them.</summary>
+        public ServiceCall<bool> ImportAnnouncements(ClientInfo clientInfo, ExternalAnnouncements announcements, int importType)
+        {
+            return Call(() =>
+            {
+                Data.Announcements.ImportType = importType;
+                Merge(Data.Announcements.Items, announcements.Items, a => a.Id);
+            });
+        }
+
+        private static void Merge<T>(List<T> stored, IEnumerable<T> items, Func<T, string> id)
+        {
+            foreach (var item in items)
+            {
+                var index = stored.FindIndex(s => id(s) == id(item));
+                if (index < 0)
+                {
+                    stored.Add(item);
+                }
+                else
+                {
+                    stored[index] = item;
+                }
+            }
+        }
+
+        private static ServiceCall<bool> Call(Action action)
+        {
+            return new ServiceCall<bool>(() =>
+            {
+                action();
+                return true;
+            });
+        }
+    }
+
+    public class ExportService
+    {
+        private static ServerData Data
+        {
+            get { return ServerStore.Data; }
+        }
+
+        /// <summary>Sessions whose operating day lies in the range; with closedOnly, closed ones only.</summary>
+        public ServiceCall<ExternalSessionList> ExportSessionByDate(DateInfo from, DateInfo to, bool closedOnly, ClientInfo clientInfo)
+        {
+            return new ServiceCall<ExternalSessionList>(() => new ExternalSessionList
+            {
+                Sessions = Data.Sessions.Where(s => s.OperDay.ToDateTime() >= from.ToDateTime() && s.OperDay.ToDateTime() <= to.ToDateTime()
+                    && (!closedOnly || s.DateTimeClosed.HasValue)).ToList()
+            });
+        }
+
+        public ServiceCall<List<ExternalCafeSession>> ExportSessionByIds(List<Guid> ids, ClientInfo clientInfo)
+        {
+            return new ServiceCall<List<ExternalCafeSession>>(() => Data.Sessions.Where(s => ids.Contains(s.NativeId.Value)).ToList());
+        }
+
+        public ServiceCall<List<ExternalCafeSession>> SelectSessionsByEndDate(DateTime from, DateTime to, ClientInfo clientInfo)
+        {
+            return new ServiceCall<List<ExternalCafeSession>>(() => Data.Sessions
+                .Where(s => s.DateTimeClosed >= from && s.DateTimeClosed <= to).ToList());
+        }
+
+        /// <summary>Approved and actual attendances that begin on a day of the range.</summary>
+        public ServiceCall<List<ExternalAttendance>> ExportAttendances(DateInfo from, DateInfo to, ClientInfo clientInfo)
+        {
+            return new ServiceCall<List<ExternalAttendance>>(() => Data.Attendances
+                .Where(a => a.DateFrom.Date >= from.ToDateTime() && a.DateFrom.Date <= to.ToDateTime()).ToList());
+        }
+
+        public ServiceCall<ExternalStaff> ExportStaff(ClientInfo clientInfo)
+        {
+            return new ServiceCall<ExternalStaff>(() => new ExternalStaff
+            {
+                PointOfSaleId = Data.PointOfSaleId,
+                Employees = EntityManager.INSTANCE.GetAllNotDeleted<ExternalEmployee>(),
+                Departments = EntityManager.INSTANCE.GetAllNotDeleted<Department>(),
+                Roles = EntityManager.INSTANCE.GetAllNotDeleted<Role>()
+            });
+        }
+
+        /// <summary>The menu of the server: the products included in it, their groups and the reference books.</summary>
+        public ServiceCall<ExternalMenu> ExportMenu(ExternalMenu request)
+        {
+            return new ServiceCall<ExternalMenu>(() => new ExternalMenu
+            {
+                ClientType = request.ClientType,
+                SkipDiscountInfo = request.SkipDiscountInfo,
+                PointOfSaleId = Data.PointOfSaleId,
+                DateFrom = DateTime.Today,
+                Groups = EntityManager.INSTANCE.GetAll<ProductGroup>().ToList(),
+                Products = EntityManager.INSTANCE.GetAll<Product>().Where(p => p.IncludedInMenu).ToList(),
+                Categories = EntityManager.INSTANCE.GetAll<ProductCategory>().ToList(),
+                PaymentTypes = EntityManager.INSTANCE.GetAll<PaymentType>().ToList(),
+                CookingPlaceTypes = EntityManager.INSTANCE.GetAll<CookingPlaceType>().ToList(),
+                RemovalTypes = EntityManager.INSTANCE.GetAll<RemovalType>().ToList()
+            });
+        }
+
+        public ServiceCall<ExternalIncentivePrograms> ExportIncentivePrograms(ClientInfo clientInfo, bool includeDeleted)
+        {
+            return new ServiceCall<ExternalIncentivePrograms>(() => new ExternalIncentivePrograms
+            {
+                PointOfSaleId = Data.PointOfSaleId,
+                ExportDate = DateTime.Today,
+                ImportType = Data.IncentivePrograms.ImportType,
+                Items = Data.IncentivePrograms.Items.Where(p => includeDeleted || !p.Deleted).ToList()
+            });
+        }
+
+        public ServiceCall<ExternalAnnouncements> ExportAnnouncements(ClientInfo clientInfo, bool includeDeleted)
+        {
+            return new ServiceCall<ExternalAnnouncements>(() => new ExternalAnnouncements
+            {
+                PointOfSaleId = Data.PointOfSaleId,
+                ExportDate = DateTime.Today,
+                ImportType = Data.Announcements.ImportType,
+                Items = Data.Announcements.Items.Where(a => includeDeleted || !a.Deleted).ToList()
+            });
+        }
+    }
+}
