@@ -128,9 +128,9 @@ namespace Resto.Data
         public bool Informational { get; set; }
         public DateTime AvailableFrom { get; set; }
         public DateTime? AvailableTo { get; set; }
-        public List<string> Employees { get; set; }
-        public List<string> Roles { get; set; }
-        public List<string> Departments { get; set; }
+        public List<string> Employees { get; set; } = new List<string>();
+        public List<string> Roles { get; set; } = new List<string>();
+        public List<string> Departments { get; set; } = new List<string>();
         public int IncentiveType { get; set; }
         public string CookingPlaceId { get; set; }
         public int CalculationType { get; set; }
@@ -142,13 +142,13 @@ namespace Resto.Data
         public DateTime? RevenueStartDate { get; set; }
         public DateTime? RevenueEndDate { get; set; }
         public bool RevenueAmountTypeFrom { get; set; }
-        public List<ExternalCompensationStep> RevenueSteps { get; set; }
+        public List<ExternalCompensationStep> RevenueSteps { get; set; } = new List<ExternalCompensationStep>();
         public int DistributionType { get; set; }
         public bool QuantityPayOnce { get; set; }
-        public List<ExternalCompensationStep> QuantitySteps { get; set; }
+        public List<ExternalCompensationStep> QuantitySteps { get; set; } = new List<ExternalCompensationStep>();
         public int SearchInfo { get; set; }
-        public List<string> SearchInfoItems { get; set; }
-        public List<string> PaymentTypes { get; set; }
+        public List<string> SearchInfoItems { get; set; } = new List<string>();
+        public List<string> PaymentTypes { get; set; } = new List<string>();
         public string MainProgram { get; set; }
     }
 
