@@ -83,9 +83,12 @@ namespace ViewFilesUtility.Tests
         }
 
         /// <summary>Writes the file by the naming rule; gives a loader pointed at its folder, as sbImport_Click does.</summary>
-        private iLoader Write<T>(T obj)
+        private iLoader Write<T>(T obj, bool plain = false)
         {
+            var crypter = XMLHelper.Crypter;
+            XMLHelper.Crypter = plain ? null : crypter;
             XMLHelper.SaveXmlClass(Path.Combine(dir, iLoader.GetFileName(typeof(T), "101", Day, null, false)), obj);
+            XMLHelper.Crypter = crypter;
             return new iLoader { XmlLoadPath = dir };
         }
 
@@ -151,7 +154,8 @@ namespace ViewFilesUtility.Tests
             staff.roleEnum.Add(new RoleInfo { id = 1, name = "Кассир" });
             staff.departmentEnum.Add(new DepartmentInfo { id = "D9", name = "Зал" });
             staff.employeeEnum.Add(new EmployeeStaffInfo { id = "E1", Card = "2001", firstName = "Олег", lastName = "Смирнов", role = 1, department = "D9" });
-            var loader = Write(staff);
+            // The staff file is plain XML: the loader reads it although a crypter is set.
+            var loader = Write(staff, plain: true);
 
             Assert.Contains("успешно", TestServer.Run(() => Integration.ImportStaffFromZUP(loader, Day, "101", false)));
 
