@@ -1513,8 +1513,8 @@ namespace ViewFilesUtility
         /// <summary>
         /// Reads a file by trying up to three crypters in turn: the current global one, then
         /// NoneCrypter, then none at all. This lets one viewer open encrypted and plain files
-        /// alike. The global XMLHelper.Crypter is saved first and put back after a successful read,
-        /// so callers see it unchanged.
+        /// alike. The global XMLHelper.Crypter is saved first and put back after the read, so
+        /// callers see it unchanged.
         /// </summary>
         private static bool LoadData<T>(string fileName, out T value)
         {
@@ -1538,8 +1538,8 @@ namespace ViewFilesUtility
                 catch (Exception)
                 {
                     // As a last resort the read is retried with no crypter set. If this attempt
-                    // also fails, the crypter of entry is put back and the exception goes to the
-                    // caller: OpenNewTab or the import delegate shows it to the user.
+                    // also fails, the file is not of this kind: false is returned, and the caller
+                    // opens no tab (LoadMenu tries the external menu form first).
                     try
                     {
                         XMLHelper.Crypter = null;
@@ -1548,13 +1548,11 @@ namespace ViewFilesUtility
                     }
                     catch (Exception)
                     {
-                        XMLHelper.Crypter = save;
-                        throw;
+                        value = default(T);
                     }
                 }
             }
-            // Only reached after one of the attempts succeeded. From here on the global crypter is
-            // again the one that was active on entry.
+            // From here on the global crypter is again the one that was active on entry.
             XMLHelper.Crypter = save;
             return result;
         }

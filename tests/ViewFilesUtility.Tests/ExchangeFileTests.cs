@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 
 using DevExpress.XtraTab;
 
@@ -106,6 +107,19 @@ namespace ViewFilesUtility.Tests
             Assert.Contains("id родительской группы: 10", tree);
             Assert.Contains("Ячейка 1: 11 (Чай)", tree);
             Assert.Contains("Ячейка 2: 10 (Напитки)", tree);
+        }
+
+        [Fact]
+        public void MenuInTheServersFormOpensWithTheKeysAsIds()
+        {
+            TestServer.Reset();
+            var tea = TestServer.Keyed(new Resto.Data.Product { NameLocal = "Чай", SalePrice = 50 }, "11");
+            string path = Path.Combine(dir, iLoader.GetFileName(typeof(Menu), "P1", Day, null, false));
+            using (var stream = File.Create(path))
+            {
+                new XmlSerializer(typeof(Resto.Data.ExternalMenu)).Serialize(stream, new Resto.Data.ExternalMenu { PointOfSaleId = "P1", Products = { tea } });
+            }
+            Assert.Contains("Элемент меню: id: 11 (Чай)", Open("LoadMenu", FileItem.CreateFromFilePath(path, 1)));
         }
 
         [Fact]
@@ -256,7 +270,7 @@ namespace ViewFilesUtility.Tests
             MethodInfo load = typeof(MainForm).GetMethod("LoadData", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(typeof(Staff));
             if (form == "neither")
             {
-                Assert.Throws<TargetInvocationException>(() => load.Invoke(null, args));
+                Assert.False((bool)load.Invoke(null, args));
                 Assert.Same(crypter, XMLHelper.Crypter);
                 return;
             }
