@@ -37,8 +37,13 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>Sizes itself to its text, so Mono's wider font is not cut off.</summary>
     public class LabelControl : Label
     {
+        public LabelControl()
+        {
+            AutoSize = true;
+        }
     }
 
     /// <summary>The object behind an editor's Properties; the designers bracket it with BeginInit/EndInit.</summary>
