@@ -198,6 +198,25 @@ namespace ViewFilesUtility.Tests
         }
 
         [Fact]
+        public void ARangeEndingBeforeItStartsIsRefusedAndTheDialogStaysOpen()
+        {
+            using (var form = new ExportInfo())
+            {
+                form.Show();
+                Control<DateEdit>(form, "dateDateIntervalFrom").EditValue = Day.AddDays(1);
+                Control<DateEdit>(form, "dateDateIntervalTo").EditValue = Day;
+                using (var modal = TestUtil.AnswerModal(DialogResult.OK))
+                {
+                    Control<SimpleButton>(form, "buttonOk").PerformClick();
+                    Assert.Contains("Не корректная дата!", modal.Seen);
+                }
+                Assert.Equal(DialogResult.None, form.DialogResult);
+                Assert.True(form.Visible);
+                Assert.Equal(before, Files());
+            }
+        }
+
+        [Fact]
         public void SessionPickerExportsTheTickedSessionsOnly()
         {
             Session(Day, 1);
