@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Xml.Serialization;
 
@@ -25,13 +26,29 @@ namespace iikoCoffeHouseInterface
             Crypter = new DESCrypter { Settings = new DesSettings { Key = (byte[])EXCHANGE_KEY.Clone() } };
         }
 
+        /// <summary>
+        /// Decrypts with the crypter when one is set; a file that does not read that way is read
+        /// as plain XML, so plain and encrypted exchange files load alike.
+        /// </summary>
         public static T LoadXmlClass<T>(string path)
         {
             byte[] data = File.ReadAllBytes(path);
             if (Crypter != null)
             {
-                data = Crypter.DecryptData(data);
+                try
+                {
+                    return Deserialize<T>(Crypter.DecryptData(data));
+                }
+                catch (Exception)
+                {
+                    // Not in the crypter's form: read as plain XML below.
+                }
             }
+            return Deserialize<T>(data);
+        }
+
+        private static T Deserialize<T>(byte[] data)
+        {
             using (var stream = new MemoryStream(data))
             {
                 return (T)new XmlSerializer(typeof(T)).Deserialize(stream);

@@ -66,37 +66,12 @@ namespace iikoCoffeHouseInterface
                 throw new FileNotFoundException("No exchange file " + pattern + " in " + XmlLoadPath);
             }
             Array.Sort(found, StringComparer.Ordinal);
-            return LoadAnyForm<T>(found[0]);
+            return LoadFile<T>(found[0]);
         }
 
         public T LoadFile<T>(DateTime date, string pointOfSaleId, bool isEmergency)
         {
-            return LoadAnyForm<T>(Path.Combine(XmlLoadPath, GetFileName(typeof(T), pointOfSaleId, date, null, isEmergency)));
-        }
-
-        /// <summary>
-        /// Reads a found file with the current crypter and, when that fails, as plain XML, so that
-        /// encrypted and plain exchange files both import.
-        /// </summary>
-        private static T LoadAnyForm<T>(string path)
-        {
-            var crypter = XMLHelper.Crypter;
-            try
-            {
-                return LoadFile<T>(path);
-            }
-            catch (Exception) when (crypter != null && File.Exists(path))
-            {
-                XMLHelper.Crypter = null;
-                try
-                {
-                    return LoadFile<T>(path);
-                }
-                finally
-                {
-                    XMLHelper.Crypter = crypter;
-                }
-            }
+            return LoadFile<T>(Path.Combine(XmlLoadPath, GetFileName(typeof(T), pointOfSaleId, date, null, isEmergency)));
         }
 
         public bool SaveFile<T>(DateTime date, string pointOfSaleId, T obj, bool isEmergency)

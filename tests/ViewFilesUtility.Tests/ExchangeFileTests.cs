@@ -237,7 +237,8 @@ namespace ViewFilesUtility.Tests
         [Fact]
         public void SaveWritesPlainAndEncryptedAndReopens()
         {
-            FileItem source = Write(SampleSales(), 7);
+            // A plain source is read again with the encrypting crypter set, as sbSave_Click does.
+            FileItem source = Write(SampleSales(), 7, plain: true);
             string[] before = Open("LoadSales", source);
             var crypter = XMLHelper.Crypter;
             MethodInfo save = typeof(MainForm).GetMethod("SateFile", BindingFlags.NonPublic | BindingFlags.Instance).MakeGenericMethod(typeof(Sales));

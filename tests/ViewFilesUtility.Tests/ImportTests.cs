@@ -154,7 +154,7 @@ namespace ViewFilesUtility.Tests
             staff.roleEnum.Add(new RoleInfo { id = 1, name = "Кассир" });
             staff.departmentEnum.Add(new DepartmentInfo { id = "D9", name = "Зал" });
             staff.employeeEnum.Add(new EmployeeStaffInfo { id = "E1", Card = "2001", firstName = "Олег", lastName = "Смирнов", role = 1, department = "D9" });
-            // The staff file is plain XML: the loader reads it although a crypter is set.
+            // The staff file is plain XML: it is read although a crypter is set.
             var loader = Write(staff, plain: true);
 
             Assert.Contains("успешно", TestServer.Run(() => Integration.ImportStaffFromZUP(loader, Day, "101", false)));
