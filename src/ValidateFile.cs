@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
-using System.Reflection;
 
 using iikoCoffeHouseInterface;
-
-using Resto.Framework.Common.Crypto;
 
 namespace ViewFilesUtility
 {
@@ -76,24 +73,10 @@ namespace ViewFilesUtility
             }
         }
 
-        /// <summary>Reads the file as its kind, encrypted with the current crypter or else plain.</summary>
+        /// <summary>Reads the file as its kind.</summary>
         private static object Load(FileItem item)
         {
-            MethodInfo load = typeof(XMLHelper).GetMethod("LoadXmlClass").MakeGenericMethod(item.FileType.ModelType);
-            CrypterBase save = XMLHelper.Crypter;
-            try
-            {
-                return load.Invoke(null, new object[] { item.FullPath });
-            }
-            catch (Exception)
-            {
-                XMLHelper.Crypter = null;
-                return load.Invoke(null, new object[] { item.FullPath });
-            }
-            finally
-            {
-                XMLHelper.Crypter = save;
-            }
+            return typeof(XMLHelper).GetMethod("LoadXmlClass").MakeGenericMethod(item.FileType.ModelType).Invoke(null, new object[] { item.FullPath });
         }
 
         private static void CompareWithName(FileItem item, string pointOfSaleId, DateTime date, int? businessDayNumber, ref string errors)
