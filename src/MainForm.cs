@@ -369,8 +369,12 @@ namespace ViewFilesUtility
                 newIndex = 0;
             }
 
-            this.tabItems.Remove(tabPage.Name);
             this.xtraTabControl1.TabPages.Remove(tabPage);
+            // Another tab of the same file shares the entry, so it stays while such a tab is open.
+            if (!this.xtraTabControl1.Controls.ContainsKey(tabPage.Name))
+            {
+                this.tabItems.Remove(tabPage.Name);
+            }
 
             this.xtraTabControl1.EndInit();
             this.xtraTabControl1.SelectedTabPage = this.xtraTabControl1.TabPages[newIndex];
@@ -921,7 +925,7 @@ namespace ViewFilesUtility
                 }
                 if (emp.client.HasValue)
                 {
-                    treeList.AddNode(node, @"Клиент", emp.client.HasValue.ToString());
+                    treeList.AddNode(node, @"Клиент", emp.client.Value.ToString());
                 }
                 if (!string.IsNullOrEmpty(emp.company))
                 {

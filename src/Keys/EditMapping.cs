@@ -16,6 +16,7 @@ using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using Microsoft.VisualBasic.FileIO;
 using ViewFilesUtility.Properties;
 
 namespace ViewFilesUtility.Keys
@@ -326,19 +327,23 @@ namespace ViewFilesUtility.Keys
             var dialog = new OpenFileDialog { Filter = "CSV (*.csv)|*.csv" };
             if (dialog.ShowDialog(this) != DialogResult.OK)
                 return;
-            var lines = System.IO.File.ReadAllLines(dialog.FileName);
-            var header = lines[0].Split(';').ToList();
-            int guid = header.IndexOf(gridColumnId.Caption), key = header.IndexOf(gridColumnExternalId.Caption), type = header.IndexOf(gridColumnExternalType.Caption);
-            var done = new HashSet<MappingItem>();
-            foreach (var cells in lines.Skip(1).Select(line => line.Split(';')))
+            // Cells in quotes (as ButtonSaveToCsvClick writes those holding ';' or '"') are read whole.
+            using (var parser = new TextFieldParser(dialog.FileName) { Delimiters = new[] { ";" }, TrimWhiteSpace = false })
             {
-                // The n-th line naming an entity goes to its n-th row; rows without an entity are skipped.
-                var item = items.FirstOrDefault(i => i.Guid != Guid.Empty && i.Guid.ToString() == cells[guid] && done.Add(i));
-                if (item == null)
-                    continue;
-                item.ExternalId = cells[key];
-                if (type >= 0 && cells[type] != string.Empty)
-                    item.ExternalType = cells[type];
+                var header = parser.ReadFields().ToList();
+                int guid = header.IndexOf(gridColumnId.Caption), key = header.IndexOf(gridColumnExternalId.Caption), type = header.IndexOf(gridColumnExternalType.Caption);
+                var done = new HashSet<MappingItem>();
+                while (!parser.EndOfData)
+                {
+                    var cells = parser.ReadFields();
+                    // The n-th line naming an entity goes to its n-th row; rows without an entity are skipped.
+                    var item = items.FirstOrDefault(i => i.Guid != Guid.Empty && i.Guid.ToString() == cells[guid] && done.Add(i));
+                    if (item == null)
+                        continue;
+                    item.ExternalId = cells[key];
+                    if (type >= 0 && cells[type] != string.Empty)
+                        item.ExternalType = cells[type];
+                }
             }
             gridEvents.RefreshDataSource();
         }
@@ -354,8 +359,15 @@ namespace ViewFilesUtility.Keys
                 return;
             var columns = gridEventsView.Columns.ToList();
             var lines = new List<string> { string.Join(";", columns.Select(c => c.Caption)) };
-            lines.AddRange(items.Select(item => string.Join(";", columns.Select(c => typeof(MappingItem).GetProperty(c.FieldName).GetValue(item, null)))));
+            lines.AddRange(items.Select(item => string.Join(";", columns.Select(c => ToCsvCell(typeof(MappingItem).GetProperty(c.FieldName).GetValue(item, null))))));
             System.IO.File.WriteAllLines(dialog.FileName, lines, Encoding.UTF8);
+        }
+
+        /// <summary>A value holding the separator or a quote is put in quotes, its quotes doubled.</summary>
+        private static string ToCsvCell(object value)
+        {
+            var text = Convert.ToString(value);
+            return text.IndexOfAny(new[] { ';', '"' }) < 0 ? text : "\"" + text.Replace("\"", "\"\"") + "\"";
         }
 
         #region Item

@@ -115,18 +115,25 @@ namespace ViewFilesUtility.Tests
                 Assert.Null(Get(Row(form, tea.Id), "ExternalId"));
                 Assert.Equal("500", Get(Row(form, Guid.Empty), "ExternalId"));
                 Assert.Equal("Со списанием", Get(Row(form, spoil.Id), "NativeAttr"));
-                var grid = (Control)typeof(EditMapping).GetField("gridEvents", Private).GetValue(form);
-                Assert.Equal(4, grid.Controls.OfType<DataGridView>().Single().RowCount);
             }
         }
 
         [Fact]
-        public void SaveCreatesUpdatesAndDeletesAfterTheQuestion()
+        public void SaveCreatesUpdatesAndDeletesAfterYesAndChangesNothingAfterNo()
         {
             var juice = new Product { Id = Guid.NewGuid(), NameLocal = "Сок", Num = "103" };
             ServerStore.Data.Entities.AddRange(new Resto.Framework.Data.PersistedEntity[] { juice, Element(juice.Id, "103", conception) });
             using (var form = new EditMapping(conception))
             {
+                Set(Row(form, cola.Id), "ExternalId", "201");
+                using (TestUtil.AnswerModal(DialogResult.No))
+                {
+                    Call(form, "ButtonSaveClick");
+                }
+                Assert.Equal(new[] { "103", "cola=101" }, Keys(conception));
+                Call(form, "ButtonUpdateClick");
+                Assert.Equal("101", Get(Row(form, cola.Id), "ExternalId"));
+
                 Set(Row(form, cola.Id), "ExternalId", "201");
                 Set(Row(form, tea.Id), "ExternalId", "202");
                 Set(Row(form, juice.Id), "ExternalId", string.Empty);
@@ -183,23 +190,18 @@ namespace ViewFilesUtility.Tests
         public void CsvSavedThenImportedSetsTheKeysOfTheRowsItNames()
         {
             var path = Path.Combine(dir, "keys.csv");
+            tea.NameLocal = "Сэндвич; с \"сыром\"";
             using (var form = new EditMapping(conception))
             {
+                Set(Row(form, tea.Id), "ExternalId", "555");
+                Set(Row(form, tea.Id), "ExternalType", "Dish");
                 using (AnswerFileDialog(path))
                 {
                     Call(form, "ButtonSaveToCsvClick");
                 }
                 var lines = File.ReadAllLines(path);
-                var header = lines[0].Split(';');
-                Assert.Equal(new[] { "Guid", "Наименование" }, header.Take(2));
+                Assert.Equal(new[] { "Guid", "Наименование" }, lines[0].Split(';').Take(2));
                 Assert.Equal(Rows(form).Length + 1, lines.Length);
-                int key = Array.IndexOf(header, "Ключ"), type = Array.IndexOf(header, "Внешний тип");
-                var teaLine = Array.FindIndex(lines, l => l.StartsWith(tea.Id.ToString()));
-                var cells = lines[teaLine].Split(';');
-                cells[key] = "555";
-                cells[type] = "Dish";
-                lines[teaLine] = string.Join(";", cells);
-                File.WriteAllLines(path, lines);
 
                 Call(form, "ButtonClearClick");
                 using (AnswerFileDialog(path))

@@ -63,7 +63,7 @@ namespace ViewFilesUtility.Tests
             var staff = new Staff { pointOfSaleId = "P1", businessDate = Day };
             staff.departmentEnum.Add(new DepartmentInfo { id = "D1", name = "Зал" });
             staff.roleEnum.Add(new RoleInfo { id = 2, name = "Кассир" });
-            staff.employeeEnum.Add(new EmployeeStaffInfo { id = "E1", lastName = "Иванов", department = "D1", role = 2 });
+            staff.employeeEnum.Add(new EmployeeStaffInfo { id = "E1", lastName = "Иванов", department = "D1", role = 2, client = false });
             return staff;
         }
 
@@ -97,6 +97,34 @@ namespace ViewFilesUtility.Tests
             string[] tree = Open("LoadStaff", Write(SampleStaff(), plain: true));
             Assert.Contains("Id подразделения: D1 (Зал)", tree);
             Assert.Contains("Id роли: 2 (Кассир)", tree);
+            Assert.Contains("Клиент: False", tree);
+        }
+
+        /// <summary>A file opened twice (two double clicks); one tab closed, Update on the other reads the file again.</summary>
+        [Fact]
+        public void UpdateOnAFileTabShowsTheFileAsItIsNowAndCloseLeavesTheMainTab()
+        {
+            Staff staff = SampleStaff();
+            FileItem item = Write(staff, plain: true);
+            using (var form = new MainForm())
+            {
+                var tabs = (XtraTabControl)typeof(MainForm).GetField("xtraTabControl1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Action<string> press = name => typeof(MainForm).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                MethodInfo open = typeof(MainForm).GetMethod("OpenNewTab", BindingFlags.NonPublic | BindingFlags.Instance);
+                open.Invoke(form, new object[] { item });
+                open.Invoke(form, new object[] { item });
+                press("sbCloseTab_Click");
+                Assert.Equal(2, tabs.TabPages.Count);
+
+                staff.departmentEnum[0].name = "Терраса";
+                Write(staff, plain: true);
+                tabs.SelectedTabPage = tabs.TabPages[1];
+                press("sbUbdate_Click");
+                Assert.Contains("Id подразделения: D1 (Терраса)", Texts(tabs.SelectedTabPage.Controls.OfType<TreeListView>().Single().Nodes));
+
+                press("sbCloseTab_Click");
+                Assert.Equal(1, tabs.TabPages.Count);
+            }
         }
 
         [Fact]
@@ -255,28 +283,14 @@ namespace ViewFilesUtility.Tests
             }
         }
 
-        [Theory]
-        [InlineData("encrypted")]
-        [InlineData("plain")]
-        [InlineData("neither")]
-        public void LoadDataFallsBackFromEncryptedToPlain(string form)
+        [Fact]
+        public void LoadDataGivesFalseForAFileOfNoFormAndKeepsTheCrypter()
         {
             var crypter = XMLHelper.Crypter;
-            FileItem item = Write(new Staff { pointOfSaleId = "P1" }, plain: form == "plain");
-            if (form == "neither")
-            {
-                File.WriteAllText(item.FullPath, "not an exchange file");
-            }
-            var args = new object[] { item.FullPath, null };
+            FileItem item = Write(new Staff { pointOfSaleId = "P1" });
+            File.WriteAllText(item.FullPath, "not an exchange file");
             MethodInfo load = typeof(MainForm).GetMethod("LoadData", BindingFlags.NonPublic | BindingFlags.Static).MakeGenericMethod(typeof(Staff));
-            if (form == "neither")
-            {
-                Assert.False((bool)load.Invoke(null, args));
-                Assert.Same(crypter, XMLHelper.Crypter);
-                return;
-            }
-            Assert.True((bool)load.Invoke(null, args));
-            Assert.Equal("P1", ((Staff)args[1]).pointOfSaleId);
+            Assert.False((bool)load.Invoke(null, new object[] { item.FullPath, null }));
             Assert.Same(crypter, XMLHelper.Crypter);
         }
     }

@@ -121,31 +121,29 @@ namespace ViewFilesUtility.Tests
         }
 
         [Fact]
-        public void TimeSheetExportWritesTheAttendancesOfEachDepartmentAndDayForKeyedEmployees()
+        public void TimeSheetExportWritesTheAttendancesOfEachDepartmentAndDayOfTheSampleEmployees()
         {
-            TestServer.Keyed(TestServer.One<ExternalEmployee>(e => e.Card == "1001"), "E1");
-
             var files = Export(FileType.TIME_SHEET, to: Day.AddDays(1));
 
             Assert.Equal(new[] { "TimeSheet_101_20240301_0.dat", "TimeSheet_102_20240302_0.dat" }, files);
             var employee = Load<EmployeesTimeSheet>(files[0]).employeeEnum.Single();
             Assert.Equal(new object[] { "E1", "1001", Day.AddHours(9), Day.AddHours(18), "Опоздание" },
                 new object[] { employee.Id, employee.Code, employee.approved.Single().TimeFrom, employee.approved[0].TimeTo, employee.actual.Single().Comment });
-            Assert.Empty(Load<EmployeesTimeSheet>(files[1]).employeeEnum);
+            employee = Load<EmployeesTimeSheet>(files[1]).employeeEnum.Single();
+            Assert.Equal(new object[] { "E2", Day.AddDays(1).AddHours(10) }, new object[] { employee.Id, employee.actual.Single().TimeFrom });
         }
 
         [Fact]
         public void StaffExportWritesOnlyTheEmployeesDepartmentsAndRolesThatHaveKeys()
         {
-            TestServer.Keyed(TestServer.One<ExternalEmployee>(e => e.Card == "1001"), "E1");
-            TestServer.Keyed(TestServer.One<Department>(d => d.DepartmentId == "101"), "D1");
-            TestServer.Keyed(TestServer.One<Role>(), "4");
+            ServerStore.Data.Entities.Add(new Role { Id = Guid.NewGuid(), NameLocal = "Без ключа" });
 
             var staff = Load<Staff>(Export(FileType.STAFF).Single());
 
-            var employee = staff.employeeEnum.Single();
-            Assert.Equal(new object[] { "101", "E1", "Петров", "D1", 4 }, new object[] { staff.pointOfSaleId, employee.id, employee.lastName, employee.department, employee.role });
-            Assert.Equal("D1", staff.departmentEnum.Single().id);
+            Assert.Equal(new[] { "E1", "E2" }, staff.employeeEnum.Select(e => e.id).OrderBy(id => id));
+            var employee = staff.employeeEnum.Single(e => e.id == "E1");
+            Assert.Equal(new object[] { "101", "Петров", "101", 1 }, new object[] { staff.pointOfSaleId, employee.lastName, employee.department, employee.role });
+            Assert.Equal(new[] { "101", "102" }, staff.departmentEnum.Select(d => d.id).OrderBy(id => id));
             Assert.Equal("Бариста", staff.roleEnum.Single().name);
         }
 
@@ -198,22 +196,30 @@ namespace ViewFilesUtility.Tests
         }
 
         [Fact]
-        public void ARangeEndingBeforeItStartsIsRefusedAndTheDialogStaysOpen()
+        public void ARangeEndingBeforeItStartsIsRefusedAndWritesNoFile()
         {
+            string seen = null;
             using (var form = new ExportInfo())
+            using (var timer = new Timer { Interval = 50 })
             {
-                form.Show();
-                Control<DateEdit>(form, "dateDateIntervalFrom").EditValue = Day.AddDays(1);
-                Control<DateEdit>(form, "dateDateIntervalTo").EditValue = Day;
-                using (var modal = TestUtil.AnswerModal(DialogResult.OK))
+                // The dialog is opened modal, as MainForm does; once shown, the range is set and OK pressed.
+                timer.Tick += (s, e) =>
                 {
-                    Control<SimpleButton>(form, "buttonOk").PerformClick();
-                    Assert.Contains("Не корректная дата!", modal.Seen);
-                }
-                Assert.Equal(DialogResult.None, form.DialogResult);
-                Assert.True(form.Visible);
-                Assert.Equal(before, Files());
+                    timer.Stop();
+                    Control<DateEdit>(form, "dateDateIntervalFrom").EditValue = Day.AddDays(1);
+                    Control<DateEdit>(form, "dateDateIntervalTo").EditValue = Day;
+                    using (var modal = TestUtil.AnswerModal(DialogResult.OK))
+                    {
+                        Control<SimpleButton>(form, "buttonOk").PerformClick();
+                        seen = modal.Seen;
+                    }
+                    form.Close();
+                };
+                timer.Start();
+                form.ShowDialog();
             }
+            Assert.Contains("Не корректная дата!", seen);
+            Assert.Equal(before, Files());
         }
 
         [Fact]

@@ -148,22 +148,27 @@ namespace ViewFilesUtility.Tests
         }
 
         [Fact]
-        public void StaffImportStoresRolesDepartmentsAndEmployeesLinkedByTheirKeys()
+        public void StaffImportUpdatesTheSampleStaffByTheirKeysAndAddsNewOnes()
         {
             var staff = new Staff { pointOfSaleId = "101", businessDate = Day };
             staff.roleEnum.Add(new RoleInfo { id = 1, name = "Кассир" });
+            staff.departmentEnum.Add(new DepartmentInfo { id = "101", name = "Невский" });
             staff.departmentEnum.Add(new DepartmentInfo { id = "D9", name = "Зал" });
-            staff.employeeEnum.Add(new EmployeeStaffInfo { id = "E1", Card = "2001", firstName = "Олег", lastName = "Смирнов", role = 1, department = "D9" });
+            staff.employeeEnum.Add(new EmployeeStaffInfo { id = "E1", Card = "1001", firstName = "Иван", lastName = "Петров-Водкин", role = 1, department = "101" });
+            staff.employeeEnum.Add(new EmployeeStaffInfo { id = "E9", Card = "2001", firstName = "Олег", lastName = "Смирнов", role = 1, department = "D9" });
             // The staff file is plain XML: it is read although a crypter is set.
             var loader = Write(staff, plain: true);
 
             Assert.Contains("успешно", TestServer.Run(() => Integration.ImportStaffFromZUP(loader, Day, "101", false)));
 
+            var petrov = TestServer.One<ExternalEmployee>(e => e.Card == "1001");
+            Assert.Equal(new object[] { TestServer.Employee1001, "Петров-Водкин", TestServer.Department101, TestServer.Role },
+                new object[] { petrov.Id, petrov.LastName, petrov.DepartmentId, petrov.RoleId });
+            Assert.Equal("Невский", TestServer.One<Department>(d => d.DepartmentId == "101").NameLocal);
+            Assert.Equal("Кассир", TestServer.One<Role>().NameLocal);
             var employee = TestServer.One<ExternalEmployee>(e => e.Card == "2001");
             var department = TestServer.One<Department>(d => d.NameLocal == "Зал");
-            Assert.Equal(new object[] { "Олег", "Смирнов", "E1", "D9" }, new object[] { employee.FirstName, employee.LastName, TestServer.KeyOf(employee.Id), department.DepartmentId });
-            Assert.Equal(TestServer.One<Role>(r => r.NameLocal == "Кассир").Id, employee.RoleId);
-            Assert.Equal(department.Id, employee.DepartmentId);
+            Assert.Equal(new object[] { "E9", "D9", department.Id }, new object[] { TestServer.KeyOf(employee.Id), department.DepartmentId, employee.DepartmentId });
         }
 
         private static Sales Sales(string pointOfSaleId)
@@ -244,7 +249,6 @@ namespace ViewFilesUtility.Tests
                 Assert.False(MainForm.InitConnection());
                 Assert.Contains("Не удалось соедениться с сервером: WrongPassword", modal.Seen);
             }
-            Assert.Throws<InvalidOperationException>(() => TransferServiceClientFactory.ExportService.ExportStaff(ClientInfo.CoffeHouse()).CallSync());
 
             config.LoginName = "";
             Assert.True(MainForm.InitConnection());

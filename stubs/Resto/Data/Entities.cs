@@ -170,6 +170,11 @@ namespace Resto.Data
     /// <summary>Ties an entity (NativeElementId) to its key in another system (ExternalElementId).</summary>
     public class MappingElement : PersistedEntity
     {
+        /// <summary>For the keys in ServerData.xml.</summary>
+        public MappingElement()
+        {
+        }
+
         public MappingElement(Guid id, string transferType, string elementType, Guid nativeElementId, string externalElementId)
         {
             Id = id;
@@ -179,11 +184,11 @@ namespace Resto.Data
             ExternalElementId = externalElementId;
         }
 
-        public string TransferType { get; private set; }
+        public string TransferType { get; set; }
 
         public string ElementType { get; set; }
 
-        public Guid NativeElementId { get; private set; }
+        public Guid NativeElementId { get; set; }
 
         public string ExternalElementId { get; set; }
 

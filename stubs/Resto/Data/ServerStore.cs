@@ -1,5 +1,5 @@
 // Stand-in for the back-office server: its store, kept in memory and started from
-// ServerData.xml (users, entities, attendances).
+// ServerData.xml (users, entities with the keys of the exchange files, attendances).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,7 +41,8 @@ namespace Resto.Data
         [XmlArrayItem("User")]
         public List<ServerUser> Users { get; set; } = new List<ServerUser>();
 
-        [XmlArrayItem(typeof(Department)), XmlArrayItem(typeof(Conception)), XmlArrayItem(typeof(Role)), XmlArrayItem(typeof(ExternalEmployee))]
+        [XmlArrayItem(typeof(Department)), XmlArrayItem(typeof(Conception)), XmlArrayItem(typeof(Role)), XmlArrayItem(typeof(ExternalEmployee)),
+         XmlArrayItem(typeof(MappingElement))]
         public List<PersistedEntity> Entities { get; set; } = new List<PersistedEntity>();
 
         [XmlArrayItem("Attendance")]

@@ -70,12 +70,16 @@ namespace Resto.Data
             });
         }
 
-        /// <summary>Elements of the transfer type (and element type, unless null) tied to the conception (none for null).</summary>
+        /// <summary>
+        /// Copies of the elements of the transfer type (and element type, unless null) tied to the
+        /// conception (none for null): as from a server, changing them changes no stored key.
+        /// </summary>
         public ServiceCall<List<MappingElement>> GetMappingElementsWithConception(string transferType, string elementType, Conception conception)
         {
             return new ServiceCall<List<MappingElement>>(() => Data.Entities.OfType<MappingElement>()
                 .Where(e => e.TransferType == transferType && (elementType == null || e.ElementType == elementType)
                     && e.Conception?.Id == conception?.Id)
+                .Select(e => new MappingElement(e.Id, e.TransferType, e.ElementType, e.NativeElementId, e.ExternalElementId) { Conception = e.Conception, Deleted = e.Deleted })
                 .ToList());
         }
 
