@@ -8,11 +8,6 @@ namespace ViewFilesUtility
     {
         private readonly List<TreeNode> added = new List<TreeNode>();
 
-        public TreeListView()
-        {
-            Dock = DockStyle.Fill;
-        }
-
         public void BeginAdd()
         {
             BeginUpdate();

@@ -17,11 +17,11 @@ namespace ViewFilesUtility
             object obj;
             try
             {
-                obj = Load(item);
+                obj = XMLHelper.LoadXmlClass(item.FileType.ModelType, item.FullPath);
             }
             catch (Exception ex)
             {
-                errors += "Файл не читается как '" + item.FileType + "': " + (ex.InnerException ?? ex).Message + "\n";
+                errors += "Файл не читается как '" + item.FileType + "': " + ex.Message + "\n";
                 return;
             }
             if (obj is Staff staff)
@@ -71,12 +71,6 @@ namespace ViewFilesUtility
             {
                 CompareWithName(item, announcements.PointOfSaleId, announcements.ExportDate, null, ref errors);
             }
-        }
-
-        /// <summary>Reads the file as its kind.</summary>
-        private static object Load(FileItem item)
-        {
-            return typeof(XMLHelper).GetMethod("LoadXmlClass").MakeGenericMethod(item.FileType.ModelType).Invoke(null, new object[] { item.FullPath });
         }
 
         private static void CompareWithName(FileItem item, string pointOfSaleId, DateTime date, int? businessDayNumber, ref string errors)

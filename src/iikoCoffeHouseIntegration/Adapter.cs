@@ -234,7 +234,7 @@ namespace iikoCoffeHouseIntegration
         private static List<T> Sort<T>(IEnumerable<T> items, MenuSortMode sortMode, Func<T, object> group, Func<T, string> name, Func<T, object> id)
             where T : class
         {
-            var keyed = items.Where(i => i != null);
+            var keyed = Keyed(items);
             switch (sortMode)
             {
                 case MenuSortMode.DEFAULT:

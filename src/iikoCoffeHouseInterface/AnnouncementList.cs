@@ -33,7 +33,6 @@ namespace iikoCoffeHouseInterface
         public DateTime DateTo
         {
             get { return NullableDateTo.GetValueOrDefault(); }
-            set { NullableDateTo = value; }
         }
     }
 }

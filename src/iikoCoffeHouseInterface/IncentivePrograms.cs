@@ -54,7 +54,6 @@ namespace iikoCoffeHouseInterface
         public DateTime AvailableTo
         {
             get { return availableTo.GetValueOrDefault(); }
-            set { availableTo = value; }
         }
 
         [XmlIgnore]
@@ -67,7 +66,6 @@ namespace iikoCoffeHouseInterface
         public DateTime RevenueStartDate
         {
             get { return revenueStartDate.GetValueOrDefault(); }
-            set { revenueStartDate = value; }
         }
 
         [XmlIgnore]
@@ -80,7 +78,6 @@ namespace iikoCoffeHouseInterface
         public DateTime RevenueEndDate
         {
             get { return revenueEndDate.GetValueOrDefault(); }
-            set { revenueEndDate = value; }
         }
 
         [XmlIgnore]

@@ -26,14 +26,12 @@ namespace iikoCoffeHouseInterface
         public DateTime DateFrom
         {
             get { return dateFrom; }
-            set { dateFrom = value; }
         }
 
         [XmlIgnore]
         public MenuNomenclature Nomenclature
         {
             get { return nomenclature; }
-            set { nomenclature = value; }
         }
     }
 

@@ -22,7 +22,6 @@ namespace iikoCoffeHouseInterface
         public DateTime BusinessDate
         {
             get { return businessDate; }
-            set { businessDate = value; }
         }
 
         public CashSession GetFirstCashSession()
@@ -173,7 +172,6 @@ namespace iikoCoffeHouseInterface
         public decimal RealPrice
         {
             get { return realPrice; }
-            set { realPrice = value; }
         }
     }
 
@@ -196,14 +194,12 @@ namespace iikoCoffeHouseInterface
         public decimal Sum
         {
             get { return sum; }
-            set { sum = value; }
         }
 
         [XmlIgnore]
         public PaymentAdditionalInfo PaymentInfo
         {
             get { return paymentInfo; }
-            set { paymentInfo = value; }
         }
     }
 
@@ -252,14 +248,12 @@ namespace iikoCoffeHouseInterface
         public decimal Sum
         {
             get { return sum; }
-            set { sum = value; }
         }
 
         [XmlIgnore]
         public DateTime PayDateTime
         {
             get { return payDateTime; }
-            set { payDateTime = value; }
         }
     }
 }

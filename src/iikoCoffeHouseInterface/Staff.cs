@@ -18,7 +18,6 @@ namespace iikoCoffeHouseInterface
         public DateTime BusinessDate
         {
             get { return businessDate; }
-            set { businessDate = value; }
         }
     }
 
@@ -49,7 +48,6 @@ namespace iikoCoffeHouseInterface
         public string Name
         {
             get { return name; }
-            set { name = value; }
         }
     }
 
@@ -70,7 +68,6 @@ namespace iikoCoffeHouseInterface
         public string Name
         {
             get { return name; }
-            set { name = value; }
         }
     }
 }

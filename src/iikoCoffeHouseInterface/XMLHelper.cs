@@ -32,26 +32,32 @@ namespace iikoCoffeHouseInterface
         /// </summary>
         public static T LoadXmlClass<T>(string path)
         {
+            return (T)LoadXmlClass(typeof(T), path);
+        }
+
+        /// <summary>LoadXmlClass for a type known at run time only.</summary>
+        public static object LoadXmlClass(Type type, string path)
+        {
             byte[] data = File.ReadAllBytes(path);
             if (Crypter != null)
             {
                 try
                 {
-                    return Deserialize<T>(Crypter.DecryptData(data));
+                    return Deserialize(type, Crypter.DecryptData(data));
                 }
                 catch (Exception)
                 {
                     // Not in the crypter's form: read as plain XML below.
                 }
             }
-            return Deserialize<T>(data);
+            return Deserialize(type, data);
         }
 
-        private static T Deserialize<T>(byte[] data)
+        private static object Deserialize(Type type, byte[] data)
         {
             using (var stream = new MemoryStream(data))
             {
-                return (T)new XmlSerializer(typeof(T)).Deserialize(stream);
+                return new XmlSerializer(type).Deserialize(stream);
             }
         }
 

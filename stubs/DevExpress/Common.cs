@@ -98,7 +98,6 @@ namespace DevExpress.XtraEditors.Controls
 
     public enum BorderStyles
     {
-        Default,
         NoBorder
     }
 
@@ -110,9 +109,6 @@ namespace DevExpress.XtraEditors.Controls
 
         public EditorButton(ButtonPredefines kind)
         {
-            Kind = kind;
         }
-
-        public ButtonPredefines Kind { get; }
     }
 }

@@ -23,14 +23,10 @@ namespace DevExpress.XtraEditors
 
     public class SimpleButton : Button
     {
-        private ImageLocation imageLocation;
-
         public ImageLocation ImageLocation
         {
-            get { return imageLocation; }
             set
             {
-                imageLocation = value;
                 ImageAlign = ContentAlignment.MiddleRight;
                 TextImageRelation = TextImageRelation.TextBeforeImage;
             }
@@ -117,7 +113,6 @@ namespace DevExpress.XtraEditors
     public class RepositoryItemComboBox : RepositoryItemButtonEdit
     {
         private readonly ComboBox owner;
-        private TextEditStyles textEditStyle;
 
         internal RepositoryItemComboBox(ComboBox owner)
         {
@@ -130,10 +125,8 @@ namespace DevExpress.XtraEditors
         /// <summary>Both styles the program sets forbid typing, so the combo becomes a drop-down list.</summary>
         public TextEditStyles TextEditStyle
         {
-            get { return textEditStyle; }
             set
             {
-                textEditStyle = value;
                 owner.DropDownStyle = ComboBoxStyle.DropDownList;
             }
         }
@@ -170,8 +163,6 @@ namespace DevExpress.XtraEditors
     /// <summary>EditValue holds a boxed DateTime (or null, which leaves the picker as it is).</summary>
     public class DateEdit : DateTimePicker
     {
-        private object editValue;
-
         public DateEdit()
         {
             Format = DateTimePickerFormat.Short;
@@ -181,21 +172,14 @@ namespace DevExpress.XtraEditors
 
         public object EditValue
         {
-            get { return editValue; }
+            get { return Value; }
             set
             {
-                editValue = value;
                 if (value is DateTime date)
                 {
                     Value = date;
                 }
             }
-        }
-
-        protected override void OnValueChanged(EventArgs e)
-        {
-            editValue = Value;
-            base.OnValueChanged(e);
         }
     }
 
@@ -215,7 +199,6 @@ namespace DevExpress.XtraEditors
 
         public object EditValue
         {
-            get { return Checked; }
             set { Checked = value is bool b && b; }
         }
     }
@@ -244,19 +227,10 @@ namespace DevExpress.XtraEditors
 
     public class PanelControl : Panel, ISupportInitialize
     {
-        private BorderStyles borderStyle;
-
-        public PanelControl()
-        {
-            BorderStyle = BorderStyles.Default;
-        }
-
         public new BorderStyles BorderStyle
         {
-            get { return borderStyle; }
             set
             {
-                borderStyle = value;
                 base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
             }
         }

@@ -39,7 +39,7 @@ namespace DevExpress.XtraGrid
             Grid.CellValueNeeded += GridCellValueNeeded;
             Grid.CellValuePushed += GridCellValuePushed;
             Grid.CurrentCellDirtyStateChanged += GridCurrentCellDirtyStateChanged;
-            Grid.ColumnWidthChanged += (sender, e) => ((GridColumn)e.Column.Tag).width = e.Column.Width;
+            Grid.ColumnWidthChanged += (sender, e) => ((GridColumn)e.Column.Tag).Width = e.Column.Width;
             Grid.CellDoubleClick += (sender, e) => OnDoubleClick(e);
             Grid.ContextMenuStrip = new ContextMenuStrip();
             Grid.ContextMenuStrip.Opening += GridContextMenuOpening;
@@ -54,16 +54,7 @@ namespace DevExpress.XtraGrid
 
         public BaseView MainView
         {
-            get { return mainView; }
-            set
-            {
-                mainView = value;
-                if (value != null)
-                {
-                    value.GridControl = this;
-                }
-                RefreshDataSource();
-            }
+            set { mainView = value; }
         }
 
         public object DataSource
@@ -94,7 +85,7 @@ namespace DevExpress.XtraGrid
                 return;
             }
             PropertyDescriptorCollection properties = ListBindingHelper.GetListItemProperties(dataSource);
-            foreach (GridColumn column in view.Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex < 0 ? int.MaxValue : c.VisibleIndex))
+            foreach (GridColumn column in view.Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex))
             {
                 System.Type type = properties.Find(column.FieldName, false)?.PropertyType;
                 DataGridViewColumn shown = type == typeof(bool) || type == typeof(bool?) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
@@ -181,13 +172,6 @@ namespace DevExpress.XtraGrid.Columns
 {
     public class GridColumn
     {
-        private string caption = "";
-        private bool visible;
-        private int visibleIndex = -1;
-        internal int width = 75;
-
-        internal GridView View { get; set; }
-
         public string Name { get; set; }
         public string FieldName { get; set; } = "";
         public UnboundColumnType UnboundType { get; set; }
@@ -197,50 +181,10 @@ namespace DevExpress.XtraGrid.Columns
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
 
-        public string Caption
-        {
-            get { return caption; }
-            set
-            {
-                caption = value;
-                View?.Changed();
-            }
-        }
-
-        public bool Visible
-        {
-            get { return visible; }
-            set
-            {
-                if (visible != value)
-                {
-                    visible = value;
-                    View?.Changed();
-                }
-            }
-        }
-
-        /// <summary>Orders the visible columns; a negative index hides the column, another shows it.</summary>
-        public int VisibleIndex
-        {
-            get { return visibleIndex; }
-            set
-            {
-                visibleIndex = value;
-                visible = value >= 0;
-                View?.Changed();
-            }
-        }
-
-        public int Width
-        {
-            get { return width; }
-            set
-            {
-                width = value;
-                View?.Changed();
-            }
-        }
+        public string Caption { get; set; } = "";
+        public bool Visible { get; set; }
+        public int VisibleIndex { get; set; } = -1;
+        public int Width { get; set; } = 75;
     }
 
     public class OptionsColumn
@@ -261,26 +205,12 @@ namespace DevExpress.XtraGrid.Columns
 
     public class GridColumnCollection : Collection<GridColumn>
     {
-        private readonly GridView view;
-
-        internal GridColumnCollection(GridView view)
-        {
-            this.view = view;
-        }
-
         public void AddRange(GridColumn[] columns)
         {
             foreach (GridColumn column in columns)
             {
                 Add(column);
             }
-        }
-
-        protected override void InsertItem(int index, GridColumn item)
-        {
-            item.View = view;
-            base.InsertItem(index, item);
-            view.Changed();
         }
     }
 }
@@ -342,12 +272,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridView : BaseView
     {
-        public GridView()
-        {
-            Columns = new GridColumnCollection(this);
-        }
-
-        public GridColumnCollection Columns { get; }
+        public GridColumnCollection Columns { get; } = new GridColumnCollection();
         public List<GridGroupSummaryItem> GroupSummary { get; } = new List<GridGroupSummaryItem>();
         public bool ActiveFilterEnabled { get; set; } = true;
         public GroupFooterShowMode GroupFooterShowMode { get; set; }
@@ -404,14 +329,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void EndDataUpdate()
         {
             GridControl?.RefreshDataSource();
-        }
-
-        internal void Changed()
-        {
-            if (GridControl != null && GridControl.MainView == this)
-            {
-                GridControl.RefreshDataSource();
-            }
         }
 
         /// <summary>Raises ShowGridMenu for a right click and shows the menu the handlers filled.</summary>

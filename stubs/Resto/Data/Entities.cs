@@ -144,11 +144,6 @@ namespace Resto.Data
         public Guid? RoleId { get; set; }
 
         public Guid? DepartmentId { get; set; }
-
-        public override string ToString()
-        {
-            return LastName + " " + FirstName;
-        }
     }
 
     /// <summary>One attendance of an employee in a department: approved or actual.</summary>

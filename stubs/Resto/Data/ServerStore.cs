@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
+using Resto.Framework.Common.XmlSerialization;
 using Resto.Framework.Data;
 
 namespace Resto.Data
@@ -31,7 +32,7 @@ namespace Resto.Data
         {
             using (var stream = File.OpenRead(DataPath))
             {
-                return (ServerData)new XmlSerializer(typeof(ServerData)).Deserialize(stream);
+                return Serializer.Deserialize<ServerData>(stream, false);
             }
         }
     }
@@ -63,19 +64,19 @@ namespace Resto.Data
             get { return Entities.OfType<Department>().Where(d => !d.Deleted).Select(d => d.DepartmentId).FirstOrDefault(); }
         }
 
-        /// <summary>Adds each entity, or replaces the stored one with the same Id in its place.</summary>
-        internal void Put(IEnumerable<PersistedEntity> entities)
+        /// <summary>Adds each item, or replaces the stored one with the same id in its place.</summary>
+        internal static void Merge<T, TId>(List<T> stored, IEnumerable<T> items, Func<T, TId> id)
         {
-            foreach (var entity in entities)
+            foreach (var item in items)
             {
-                var index = Entities.FindIndex(e => e.Id == entity.Id);
+                var index = stored.FindIndex(s => Equals(id(s), id(item)));
                 if (index < 0)
                 {
-                    Entities.Add(entity);
+                    stored.Add(item);
                 }
                 else
                 {
-                    Entities[index] = entity;
+                    stored[index] = item;
                 }
             }
         }

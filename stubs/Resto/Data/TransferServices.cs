@@ -45,7 +45,7 @@ namespace Resto.Data
         /// <summary>Stores each entity by Id (added or replaced).</summary>
         public ServiceCall<bool> ImportEntities(List<PersistedEntity> entities)
         {
-            return Call(() => Data.Put(entities));
+            return Call(() => ServerData.Merge(Data.Entities, entities, e => e.Id));
         }
 
         /// <summary>A session with the same department, day and number is replaced only when replaceExisting.</summary>
@@ -85,7 +85,7 @@ namespace Resto.Data
 
         public ServiceCall<bool> ImportMappingElements(List<ByValue<MappingElement>> elements)
         {
-            return Call(() => Data.Put(elements.Select(e => e.Value)));
+            return Call(() => ServerData.Merge(Data.Entities, elements.Select(e => e.Value), e => e.Id));
         }
 
         public ServiceCall<bool> DeleteMappingElements(List<MappingElement> elements)
@@ -99,7 +99,7 @@ namespace Resto.Data
             return Call(() =>
             {
                 Data.IncentivePrograms.ImportType = importType;
-                Merge(Data.IncentivePrograms.Items, programs.Items, p => p.Id);
+                ServerData.Merge(Data.IncentivePrograms.Items, programs.Items, p => p.Id);
             });
         }
 
@@ -109,24 +109,8 @@ namespace Resto.Data
             return Call(() =>
             {
                 Data.Announcements.ImportType = importType;
-                Merge(Data.Announcements.Items, announcements.Items, a => a.Id);
+                ServerData.Merge(Data.Announcements.Items, announcements.Items, a => a.Id);
             });
-        }
-
-        private static void Merge<T>(List<T> stored, IEnumerable<T> items, Func<T, string> id)
-        {
-            foreach (var item in items)
-            {
-                var index = stored.FindIndex(s => id(s) == id(item));
-                if (index < 0)
-                {
-                    stored.Add(item);
-                }
-                else
-                {
-                    stored[index] = item;
-                }
-            }
         }
 
         private static ServiceCall<bool> Call(Action action)
@@ -190,7 +174,6 @@ namespace Resto.Data
         {
             return new ServiceCall<ExternalMenu>(() => new ExternalMenu
             {
-                ClientType = request.ClientType,
                 SkipDiscountInfo = request.SkipDiscountInfo,
                 PointOfSaleId = Data.PointOfSaleId,
                 DateFrom = DateTime.Today,
