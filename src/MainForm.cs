@@ -573,8 +573,8 @@ namespace ViewFilesUtility
                     crypt = false;
                 }
                 // XMLHelper.Crypter is process-wide state that LoadData and SateFile also
-                // reassign. The current value is kept in save so it can be restored on the last
-                // line of this block, whatever the user picked.
+                // reassign. The current value is kept in save so it can be restored in the finally
+                // below, whatever the user picked and whether or not the save fails.
                 Resto.Framework.Common.Crypto.CrypterBase save = XMLHelper.Crypter;
                 CrypterBase newCrypter = null;
                 if (crypt)
@@ -591,33 +591,43 @@ namespace ViewFilesUtility
                     }
                 }
 
-                if (fileItem.FileType == FileType.STAFF)
+                try
                 {
-                    this.SateFile<Staff>((Staff)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
+                    if (fileItem.FileType == FileType.STAFF)
+                    {
+                        this.SateFile<Staff>((Staff)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
+                    }
+                    else if (fileItem.FileType == FileType.MENU)
+                    {
+                        this.SateFile<iikoCoffeHouseInterface.Menu>((iikoCoffeHouseInterface.Menu)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
+                    }
+                    else if (fileItem.FileType == FileType.SALES)
+                    {
+                        // Sales and time-sheet tabs keep no parsed object in Tag, so null is passed
+                        // and SateFile reads the source file again.
+                        this.SateFile<Sales>(null, fileItem.FullPath, dstFile, newCrypter);
+                    }
+                    else if (fileItem.FileType == FileType.TIME_SHEET)
+                    {
+                        this.SateFile<iikoCoffeHouseInterface.EmployeesTimeSheet>(null, fileItem.FullPath, dstFile, newCrypter);
+                    }
+                    else if (fileItem.FileType == FileType.INCENTIVE)
+                    {
+                        this.SateFile<IncentivePrograms>((IncentivePrograms)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
+                    }
+                    else if (fileItem.FileType == FileType.ANNOUNCEMENT)
+                    {
+                        this.SateFile<AnnouncementList>((AnnouncementList)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
+                    }
                 }
-                else if (fileItem.FileType == FileType.MENU)
+                catch (Exception exception)
                 {
-                    this.SateFile<iikoCoffeHouseInterface.Menu>((iikoCoffeHouseInterface.Menu)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
+                    MessageBox.Show(@"Ошибка при сохранении файла: " + exception);
                 }
-                else if (fileItem.FileType == FileType.SALES)
+                finally
                 {
-                    // Sales and time-sheet tabs keep no parsed object in Tag, so null is passed
-                    // and SateFile reads the source file again.
-                    this.SateFile<Sales>(null, fileItem.FullPath, dstFile, newCrypter);
+                    XMLHelper.Crypter = save;
                 }
-                else if (fileItem.FileType == FileType.TIME_SHEET)
-                {
-                    this.SateFile<iikoCoffeHouseInterface.EmployeesTimeSheet>(null, fileItem.FullPath, dstFile, newCrypter);
-                }
-                else if (fileItem.FileType == FileType.INCENTIVE)
-                {
-                    this.SateFile<IncentivePrograms>((IncentivePrograms)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
-                }
-                else if (fileItem.FileType == FileType.ANNOUNCEMENT)
-                {
-                    this.SateFile<AnnouncementList>((AnnouncementList)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
-                }
-                XMLHelper.Crypter = save;
             }
         }
 

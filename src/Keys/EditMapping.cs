@@ -52,13 +52,13 @@ namespace ViewFilesUtility.Keys
             comboBoxTransferType.Properties.Items.AddRange(EntityManager.INSTANCE.GetAllNotDeleted<Conception>());
             comboBoxTransferType.SelectedItem = conception ?? stubConception;
 
-            // Subscribed here and unsubscribed in FormClosed, so a closed form is not kept alive
-            // by the repository's event.
-            PriceListItemRepositoryInstance.INSTANCE.Updated += OnPriceListUpdated;
             PriceListItemRepositoryInstance.INSTANCE.Enabled = false;
 
             gridEvents.DataSource = items;
             LoadData();
+            // Subscribed after the load and unsubscribed in FormClosed, so neither a closed form
+            // nor one whose load threw is kept alive by the repository's event.
+            PriceListItemRepositoryInstance.INSTANCE.Updated += OnPriceListUpdated;
         }
 
         private Conception GetCurrentConception()
@@ -245,14 +245,15 @@ namespace ViewFilesUtility.Keys
                     if (item.MappingElement != null)
                     {
                         // Sends the element only if its key or type changed in the grid, or if
-                        // Save was set. Unchanged rows are not resent.
+                        // Save was set. Unchanged rows are not resent. Save stays set until the
+                        // reload after a confirmed save, so an edit answered No is sent next time.
                         if (item.MappingElement.ExternalElementId != item.ExternalId ||
                             item.MappingElement.ElementType != item.ExternalType || item.Save)
                         {
                             item.MappingElement.ExternalElementId = item.ExternalId;
                             item.MappingElement.ElementType = item.ExternalType;
                             list.Add(new ByValue<MappingElement>(item.MappingElement));
-                            item.Save = false;
+                            item.Save = true;
                         }
                     }
                     else

@@ -83,22 +83,6 @@ namespace ViewFilesUtility.Tests
                 .OrderBy(k => k).ToArray();
         }
 
-        /// <summary>Answers the next file dialogs by typing the path into the name box and pressing Save/Open.</summary>
-        private static IDisposable AnswerFileDialog(string path)
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.AcceptButton != null).ToList())
-                {
-                    form.Controls.OfType<ComboBox>().First(c => c.Text == string.Empty).Text = path;
-                    ((Button)form.AcceptButton).PerformClick();
-                }
-            };
-            timer.Start();
-            return timer;
-        }
-
         [Fact]
         public void LoadShowsElementRowsAndKeylessRowsOfTheConception()
         {
@@ -119,7 +103,7 @@ namespace ViewFilesUtility.Tests
         }
 
         [Fact]
-        public void SaveCreatesUpdatesAndDeletesAfterYesAndChangesNothingAfterNo()
+        public void SaveChangesNothingAfterNoAndSendsThatEditWithTheNextSaveAfterYes()
         {
             var juice = new Product { Id = Guid.NewGuid(), NameLocal = "Сок", Num = "103" };
             ServerStore.Data.Entities.AddRange(new Resto.Framework.Data.PersistedEntity[] { juice, Element(juice.Id, "103", conception) });
@@ -131,10 +115,8 @@ namespace ViewFilesUtility.Tests
                     Call(form, "ButtonSaveClick");
                 }
                 Assert.Equal(new[] { "103", "cola=101" }, Keys(conception));
-                Call(form, "ButtonUpdateClick");
-                Assert.Equal("101", Get(Row(form, cola.Id), "ExternalId"));
 
-                Set(Row(form, cola.Id), "ExternalId", "201");
+                // The edit answered No is sent with the next Save.
                 Set(Row(form, tea.Id), "ExternalId", "202");
                 Set(Row(form, juice.Id), "ExternalId", string.Empty);
                 using (var answer = TestUtil.AnswerModal(DialogResult.Yes))
@@ -195,7 +177,7 @@ namespace ViewFilesUtility.Tests
             {
                 Set(Row(form, tea.Id), "ExternalId", "555");
                 Set(Row(form, tea.Id), "ExternalType", "Dish");
-                using (AnswerFileDialog(path))
+                using (TestUtil.AnswerModal(DialogResult.OK, path))
                 {
                     Call(form, "ButtonSaveToCsvClick");
                 }
@@ -204,7 +186,7 @@ namespace ViewFilesUtility.Tests
                 Assert.Equal(Rows(form).Length + 1, lines.Length);
 
                 Call(form, "ButtonClearClick");
-                using (AnswerFileDialog(path))
+                using (TestUtil.AnswerModal(DialogResult.OK, path))
                 {
                     Call(form, "ImportFromCsv");
                 }

@@ -263,7 +263,7 @@ namespace ViewFilesUtility.Tests
         }
 
         [Fact]
-        public void SaveWritesPlainAndEncryptedAndReopens()
+        public void SaveWritesPlainAndEncryptedAndReopensAndShowsAFailedWrite()
         {
             // A plain source is read again with the encrypting crypter set, as sbSave_Click does.
             FileItem source = Write(SampleSales(), 7, plain: true);
@@ -280,6 +280,15 @@ namespace ViewFilesUtility.Tests
                     Assert.Equal(output == null, File.ReadAllText(dst).StartsWith("<?xml"));
                     Assert.Equal(before, Open("LoadSales", FileItem.CreateFromFilePath(dst, 1)));
                 }
+
+                // The Save button on the file's tab, plain XML into a folder that is not there.
+                typeof(MainForm).GetMethod("OpenNewTab", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { source });
+                using (var answer = TestUtil.AnswerModal(DialogResult.OK, Path.Combine(dir, "missing", source.FileName)))
+                {
+                    typeof(MainForm).GetMethod("sbSave_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                    Assert.Contains("Ошибка при сохранении файла", answer.Seen);
+                }
+                Assert.Same(crypter, XMLHelper.Crypter);
             }
         }
 

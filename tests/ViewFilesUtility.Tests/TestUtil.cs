@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -14,10 +15,12 @@ namespace ViewFilesUtility.Tests
         /// <summary>
         /// Starts a timer that closes every modal form opened after this call with the given
         /// result, until the returned object is disposed. Collects the captions and texts seen.
+        /// A file dialog, when a path is given, gets the path typed into its name box and is
+        /// accepted.
         /// </summary>
-        public static ModalAnswer AnswerModal(DialogResult result)
+        public static ModalAnswer AnswerModal(DialogResult result, string path = null)
         {
-            return new ModalAnswer(result);
+            return new ModalAnswer(result, path);
         }
 
         internal sealed class ModalAnswer : IDisposable
@@ -27,12 +30,21 @@ namespace ViewFilesUtility.Tests
 
             public string Seen { get; private set; } = "";
 
-            public ModalAnswer(DialogResult result)
+            public ModalAnswer(DialogResult result, string path)
             {
+                var typed = new List<Form>();
                 timer.Tick += (s, e) =>
                 {
-                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !before.Contains(f)).ToList())
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !before.Contains(f) && !typed.Contains(f)).ToList())
                     {
+                        var name = form.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                        if (path != null && name != null && form.AcceptButton != null)
+                        {
+                            typed.Add(form);
+                            name.Text = path;
+                            ((Button)form.AcceptButton).PerformClick();
+                            continue;
+                        }
                         // A message box may draw its text itself; its string fields hold it then.
                         var fields = form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                             .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(form));
