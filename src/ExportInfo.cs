@@ -313,8 +313,12 @@ namespace ViewFilesUtility
 
         private void buttonEditCodes_Click(object sender, EventArgs e)
         {
-            // The connection is set up before the mapping editor opens.
-            MainForm.InitConnection();
+            // The connection is set up before the mapping editor opens. Without one the editor
+            // does not open; InitConnection has already shown why.
+            if (!MainForm.InitConnection())
+            {
+                return;
+            }
             // The button also carries DialogResult.OK, so once the mapping editor closes, this
             // dialog closes with OK too.
             using (var emf = new Keys.EditMapping(null))

@@ -248,6 +248,12 @@ namespace ViewFilesUtility.Tests
             {
                 Assert.False(MainForm.InitConnection());
                 Assert.Contains("Не удалось соедениться с сервером: WrongPassword", modal.Seen);
+                // The keys editor's button shows the refusal too and opens no editor.
+                using (var export = new ExportInfo())
+                {
+                    typeof(ExportInfo).GetMethod("buttonEditCodes_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(export, new object[] { null, EventArgs.Empty });
+                }
+                Assert.Equal(2, modal.Seen.Split('\n').Count(line => line.Contains("WrongPassword")));
             }
 
             config.LoginName = "";
