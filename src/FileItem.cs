@@ -27,9 +27,15 @@ namespace ViewFilesUtility
 
         public string PointOfSaleId { get; private set; }
 
-        public string FileName { get; private set; }
+        public string FileName
+        {
+            get { return Path.GetFileName(FullPath); }
+        }
 
-        public string Dir { get; private set; }
+        public string Dir
+        {
+            get { return Path.GetDirectoryName(FullPath); }
+        }
 
         public string FullPath { get; private set; }
 
@@ -40,9 +46,7 @@ namespace ViewFilesUtility
             var item = new FileItem
             {
                 Number = number,
-                FullPath = path,
-                FileName = Path.GetFileName(path),
-                Dir = Path.GetDirectoryName(path)
+                FullPath = path
             };
             Match match = NAME_RULE.Match(item.FileName);
             DateTime date;
@@ -65,7 +69,7 @@ namespace ViewFilesUtility
 
         public static bool IsValidFileType(FileType type)
         {
-            return type != null && type != FileType.ALL;
+            return type != null;
         }
     }
 }

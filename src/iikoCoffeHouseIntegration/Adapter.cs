@@ -244,7 +244,7 @@ namespace iikoCoffeHouseIntegration
                 case MenuSortMode.ID:
                     return keyed.OrderBy(id).ToList();
                 default:
-                    return keyed.ToList();
+                    return keyed;
             }
         }
     }

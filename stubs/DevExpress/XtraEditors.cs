@@ -80,7 +80,6 @@ namespace DevExpress.XtraEditors
 
         public char PasswordChar
         {
-            get { return owner.PasswordChar; }
             set { owner.PasswordChar = value; }
         }
     }
@@ -214,13 +213,11 @@ namespace DevExpress.XtraEditors
 
         public string Caption
         {
-            get { return owner.Text; }
             set { owner.Text = value; }
         }
 
         public bool AutoWidth
         {
-            get { return owner.AutoSize; }
             set { owner.AutoSize = value; }
         }
     }

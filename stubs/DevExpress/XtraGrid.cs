@@ -3,7 +3,6 @@
 // visible columns; rows are shown in list order, so a row handle is the list index.
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -202,17 +201,6 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowAutoFilter { get; set; } = true;
         public bool AllowFilter { get; set; } = true;
     }
-
-    public class GridColumnCollection : Collection<GridColumn>
-    {
-        public void AddRange(GridColumn[] columns)
-        {
-            foreach (GridColumn column in columns)
-            {
-                Add(column);
-            }
-        }
-    }
 }
 
 namespace DevExpress.XtraGrid.Views.Base
@@ -272,7 +260,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridView : BaseView
     {
-        public GridColumnCollection Columns { get; } = new GridColumnCollection();
+        public List<GridColumn> Columns { get; } = new List<GridColumn>();
         public List<GridGroupSummaryItem> GroupSummary { get; } = new List<GridGroupSummaryItem>();
         public bool ActiveFilterEnabled { get; set; } = true;
         public GroupFooterShowMode GroupFooterShowMode { get; set; }
@@ -307,7 +295,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             return new GridHitInfo
             {
                 InRow = hit.RowIndex >= 0,
-                InRowCell = hit.RowIndex >= 0 && hit.ColumnIndex >= 0 && hit.Type == DataGridViewHitTestType.Cell,
+                InRowCell = hit.Type == DataGridViewHitTestType.Cell,
                 RowHandle = hit.RowIndex
             };
         }

@@ -10,7 +10,6 @@ namespace DevExpress.XtraTab
     {
         public string Tooltip
         {
-            get { return ToolTipText; }
             set { ToolTipText = value; }
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -32,15 +31,13 @@ namespace ViewFilesUtility.Tests
 
             public ModalAnswer(DialogResult result, string path)
             {
-                var typed = new List<Form>();
                 timer.Tick += (s, e) =>
                 {
-                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !before.Contains(f) && !typed.Contains(f)).ToList())
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !before.Contains(f)).ToList())
                     {
                         var name = form.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
                         if (path != null && name != null && form.AcceptButton != null)
                         {
-                            typed.Add(form);
                             name.Text = path;
                             ((Button)form.AcceptButton).PerformClick();
                             continue;

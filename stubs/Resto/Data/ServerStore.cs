@@ -64,8 +64,8 @@ namespace Resto.Data
             get { return Entities.OfType<Department>().Where(d => !d.Deleted).Select(d => d.DepartmentId).FirstOrDefault(); }
         }
 
-        /// <summary>Adds each item, or replaces the stored one with the same id in its place.</summary>
-        internal static void Merge<T, TId>(List<T> stored, IEnumerable<T> items, Func<T, TId> id)
+        /// <summary>Adds each item, or (when replace) replaces the stored one with the same id in its place.</summary>
+        internal static void Merge<T, TId>(List<T> stored, IEnumerable<T> items, Func<T, TId> id, bool replace = true)
         {
             foreach (var item in items)
             {
@@ -74,7 +74,7 @@ namespace Resto.Data
                 {
                     stored.Add(item);
                 }
-                else
+                else if (replace)
                 {
                     stored[index] = item;
                 }

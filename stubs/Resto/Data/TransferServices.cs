@@ -53,20 +53,8 @@ namespace Resto.Data
         {
             return Call(() =>
             {
-                foreach (var session in sessions)
-                {
-                    var index = Data.Sessions.FindIndex(s => s.DepartmentId == session.DepartmentId && s.SessionNumber == session.SessionNumber
-                        && s.OperDay.ToDateTime() == session.OperDay.ToDateTime());
-                    session.NativeId = session.NativeId ?? Guid.NewGuid();
-                    if (index < 0)
-                    {
-                        Data.Sessions.Add(session);
-                    }
-                    else if (replaceExisting)
-                    {
-                        Data.Sessions[index] = session;
-                    }
-                }
+                sessions.ForEach(s => s.NativeId = s.NativeId ?? Guid.NewGuid());
+                ServerData.Merge(Data.Sessions, sessions, s => new { s.DepartmentId, s.SessionNumber, Day = s.OperDay.ToDateTime() }, replaceExisting);
             });
         }
 

@@ -19,23 +19,9 @@ namespace Resto.Framework.Common
     {
         public static void ExtractZipFile(byte[] zip, string dir)
         {
-            Directory.CreateDirectory(dir);
             using (var archive = new ZipArchive(new MemoryStream(zip), ZipArchiveMode.Read, false, Encoding.GetEncoding(1251)))
             {
-                foreach (var entry in archive.Entries)
-                {
-                    var path = Path.Combine(dir, entry.FullName);
-                    Directory.CreateDirectory(Path.GetDirectoryName(path));
-                    if (entry.Name.Length == 0)
-                    {
-                        continue;
-                    }
-                    using (var input = entry.Open())
-                    using (var output = File.Create(path))
-                    {
-                        input.CopyTo(output);
-                    }
-                }
+                archive.ExtractToDirectory(dir);
             }
         }
     }

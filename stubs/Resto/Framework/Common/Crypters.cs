@@ -1,6 +1,5 @@
 // Replacement for the maker's framework (Resto.Framework.Common.Crypto): the crypters that the
 // exchange files and the saved password use, built on System.Security.Cryptography.
-using System.IO;
 using System.Security.Cryptography;
 
 namespace Resto.Framework.Common.Crypto
@@ -66,13 +65,8 @@ namespace Resto.Framework.Common.Crypto
         private static byte[] Transform(ICryptoTransform transform, byte[] data)
         {
             using (transform)
-            using (var output = new MemoryStream())
             {
-                using (var stream = new CryptoStream(output, transform, CryptoStreamMode.Write))
-                {
-                    stream.Write(data, 0, data.Length);
-                }
-                return output.ToArray();
+                return transform.TransformFinalBlock(data, 0, data.Length);
             }
         }
     }

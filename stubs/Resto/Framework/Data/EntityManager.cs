@@ -13,11 +13,6 @@ namespace Resto.Framework.Data
         public Guid Id { get; set; }
 
         public bool Deleted { get; set; }
-
-        public override string ToString()
-        {
-            return GetType().Name + " " + Id;
-        }
     }
 
     public class EntityManager
