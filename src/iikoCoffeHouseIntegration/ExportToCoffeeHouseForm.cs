@@ -70,11 +70,7 @@ namespace iikoCoffeHouseIntegration
         private GridColumn columnEndDate;
         private GridColumn columnOperDate;
         private GridColumn columnNumberIikoRms;
-        /// <summary>
-        /// The first letter of this name is Cyrillic, so searching for the Latin spelling will not
-        /// find it.
-        /// </summary>
-        private GridColumn сolumnNumberFiscal;
+        private GridColumn columnNumberFiscal;
 
         public ExportToCoffeeHouseForm()
         {
@@ -118,7 +114,7 @@ namespace iikoCoffeHouseIntegration
             this.columnOpenDate = new GridColumn();
             this.columnEndDate = new GridColumn();
             this.columnNumberIikoRms = new GridColumn();
-            this.сolumnNumberFiscal = new GridColumn();
+            this.columnNumberFiscal = new GridColumn();
             ((System.ComponentModel.ISupportInitialize)(this.gridOperationalDays)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.gridViewOperationalDays)).BeginInit();
             this.SuspendLayout();
@@ -205,7 +201,7 @@ namespace iikoCoffeHouseIntegration
                 this.columnOpenDate,
                 this.columnEndDate,
                 this.columnNumberIikoRms,
-                this.сolumnNumberFiscal});
+                this.columnNumberFiscal});
             this.gridViewOperationalDays.GridControl = this.gridOperationalDays;
             this.gridViewOperationalDays.Name = "gridViewOperationalDays";
             this.gridViewOperationalDays.OptionsCustomization.AllowFilter = false;
@@ -302,15 +298,15 @@ namespace iikoCoffeHouseIntegration
             this.columnNumberIikoRms.VisibleIndex = 5;
             this.columnNumberIikoRms.Width = 131;
             // 
-            // сolumnNumberFiscal
+            // columnNumberFiscal
             // 
-            this.сolumnNumberFiscal.Caption = "Фиск. номер смены";
-            this.сolumnNumberFiscal.FieldName = "NumberFiscal";
-            this.сolumnNumberFiscal.Name = "сolumnNumberFiscal";
-            this.сolumnNumberFiscal.OptionsColumn.AllowEdit = false;
-            this.сolumnNumberFiscal.Visible = true;
-            this.сolumnNumberFiscal.VisibleIndex = 6;
-            this.сolumnNumberFiscal.Width = 143;
+            this.columnNumberFiscal.Caption = "Фиск. номер смены";
+            this.columnNumberFiscal.FieldName = "NumberFiscal";
+            this.columnNumberFiscal.Name = "columnNumberFiscal";
+            this.columnNumberFiscal.OptionsColumn.AllowEdit = false;
+            this.columnNumberFiscal.Visible = true;
+            this.columnNumberFiscal.VisibleIndex = 6;
+            this.columnNumberFiscal.Width = 143;
             // 
             // ExportToCoffeeHouseForm
             // 
