@@ -572,22 +572,22 @@ namespace ViewFilesUtility
                 {
                     crypt = false;
                 }
-                // XMLHelper.Crypter is process-wide state that LoadData and SateFile also
-                // reassign. The current value is kept in save so it can be restored in the finally
-                // below, whatever the user picked and whether or not the save fails.
-                Resto.Framework.Common.Crypto.CrypterBase save = XMLHelper.Crypter;
+                // XMLHelper.Crypter is process-wide state that LoadData and SaveFile also
+                // reassign. The current value is kept in savedCrypter so it can be restored in the
+                // finally below, whatever the user picked and whether or not the save fails.
+                CrypterBase savedCrypter = XMLHelper.Crypter;
                 CrypterBase newCrypter = null;
                 if (crypt)
                 {
-                    if (save != null)
+                    if (savedCrypter != null)
                     {
-                        newCrypter = save;
+                        newCrypter = savedCrypter;
                     }
                     else
                     {
                         XMLHelper.InitCrypter();
                         newCrypter = XMLHelper.Crypter;
-                        XMLHelper.Crypter = save;
+                        XMLHelper.Crypter = savedCrypter;
                     }
                 }
 
@@ -595,29 +595,29 @@ namespace ViewFilesUtility
                 {
                     if (fileItem.FileType == FileType.STAFF)
                     {
-                        this.SateFile<Staff>((Staff)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
+                        this.SaveFile<Staff>((Staff)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
                     }
                     else if (fileItem.FileType == FileType.MENU)
                     {
-                        this.SateFile<iikoCoffeHouseInterface.Menu>((iikoCoffeHouseInterface.Menu)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
+                        this.SaveFile<iikoCoffeHouseInterface.Menu>((iikoCoffeHouseInterface.Menu)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
                     }
                     else if (fileItem.FileType == FileType.SALES)
                     {
                         // Sales and time-sheet tabs keep no parsed object in Tag, so null is passed
-                        // and SateFile reads the source file again.
-                        this.SateFile<Sales>(null, fileItem.FullPath, dstFile, newCrypter);
+                        // and SaveFile reads the source file again.
+                        this.SaveFile<Sales>(null, fileItem.FullPath, dstFile, newCrypter);
                     }
                     else if (fileItem.FileType == FileType.TIME_SHEET)
                     {
-                        this.SateFile<iikoCoffeHouseInterface.EmployeesTimeSheet>(null, fileItem.FullPath, dstFile, newCrypter);
+                        this.SaveFile<iikoCoffeHouseInterface.EmployeesTimeSheet>(null, fileItem.FullPath, dstFile, newCrypter);
                     }
                     else if (fileItem.FileType == FileType.INCENTIVE)
                     {
-                        this.SateFile<IncentivePrograms>((IncentivePrograms)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
+                        this.SaveFile<IncentivePrograms>((IncentivePrograms)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
                     }
                     else if (fileItem.FileType == FileType.ANNOUNCEMENT)
                     {
-                        this.SateFile<AnnouncementList>((AnnouncementList)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
+                        this.SaveFile<AnnouncementList>((AnnouncementList)tabPage.Tag, fileItem.FullPath, dstFile, newCrypter);
                     }
                 }
                 catch (Exception exception)
@@ -626,7 +626,7 @@ namespace ViewFilesUtility
                 }
                 finally
                 {
-                    XMLHelper.Crypter = save;
+                    XMLHelper.Crypter = savedCrypter;
                 }
             }
         }
@@ -801,7 +801,7 @@ namespace ViewFilesUtility
         /// before the output crypter is swapped in. The caller is responsible for restoring
         /// XMLHelper.Crypter afterwards.
         /// </summary>
-        private void SateFile<T>(T obj, string srcFile, string dstFile, CrypterBase save)
+        private void SaveFile<T>(T obj, string srcFile, string dstFile, CrypterBase crypter)
         {
             if (obj == null)
             {
@@ -809,7 +809,7 @@ namespace ViewFilesUtility
             }
             // Must come after the load above: loading with the output crypter would fail on a
             // source file stored in another form.
-            XMLHelper.Crypter = save;
+            XMLHelper.Crypter = crypter;
             XMLHelper.SaveXmlClass<T>(dstFile, obj);
         }
 

@@ -269,7 +269,7 @@ namespace ViewFilesUtility.Tests
             FileItem source = Write(SampleSales(), 7, plain: true);
             string[] before = Open("LoadSales", source);
             var crypter = XMLHelper.Crypter;
-            MethodInfo save = typeof(MainForm).GetMethod("SateFile", BindingFlags.NonPublic | BindingFlags.Instance).MakeGenericMethod(typeof(Sales));
+            MethodInfo save = typeof(MainForm).GetMethod("SaveFile", BindingFlags.NonPublic | BindingFlags.Instance).MakeGenericMethod(typeof(Sales));
             using (var form = new MainForm())
             {
                 foreach (var output in new[] { null, crypter })
