@@ -19,7 +19,7 @@ namespace ViewFilesUtility
 
         private static DESCrypter crypter = new DESCrypter();
 
-        private static string GetGfgPath()
+        private static string GetCfgPath()
         {
             string assemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
             return Path.Combine(assemblyPath, FileName);
@@ -112,7 +112,7 @@ namespace ViewFilesUtility
         {
             try
             {
-                string path = GetGfgPath();
+                string path = GetCfgPath();
                 using (Stream fs = new FileStream(path, FileMode.Create))
                 {
                     var serializer = new XmlSerializer(typeof(ConnectionConfig));
@@ -129,7 +129,7 @@ namespace ViewFilesUtility
         {
             try
             {
-                string path = GetGfgPath();
+                string path = GetCfgPath();
                 if (File.Exists(path))
                 {
                     using (var fileReader = new FileStream(path, FileMode.Open))

@@ -32,7 +32,7 @@ namespace ViewFilesUtility
             this.gridColumnDir = new DevExpress.XtraGrid.Columns.GridColumn();
             this.xtraTabPageTMP = new DevExpress.XtraTab.XtraTabPage();
             this.treeList2 = new TreeListView();
-            this.sbUbdate = new DevExpress.XtraEditors.SimpleButton();
+            this.sbUpdate = new DevExpress.XtraEditors.SimpleButton();
             this.cbTypes = new DevExpress.XtraEditors.ComboBoxEdit();
             this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
             this.sbLoad = new DevExpress.XtraEditors.SimpleButton();
@@ -215,15 +215,15 @@ namespace ViewFilesUtility
             this.treeList2.Size = new System.Drawing.Size(964, 526);
             this.treeList2.TabIndex = 0;
             // 
-            // sbUbdate
+            // sbUpdate
             // 
-            this.sbUbdate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.sbUbdate.Location = new System.Drawing.Point(915, 6);
-            this.sbUbdate.Name = "sbUbdate";
-            this.sbUbdate.Size = new System.Drawing.Size(48, 23);
-            this.sbUbdate.TabIndex = 1;
-            this.sbUbdate.Text = "Update";
-            this.sbUbdate.Click += new System.EventHandler(this.sbUbdate_Click);
+            this.sbUpdate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.sbUpdate.Location = new System.Drawing.Point(915, 6);
+            this.sbUpdate.Name = "sbUpdate";
+            this.sbUpdate.Size = new System.Drawing.Size(48, 23);
+            this.sbUpdate.TabIndex = 1;
+            this.sbUpdate.Text = "Update";
+            this.sbUpdate.Click += new System.EventHandler(this.sbUpdate_Click);
             // 
             // cbTypes
             // 
@@ -315,7 +315,7 @@ namespace ViewFilesUtility
             this.Controls.Add(this.sbLoad);
             this.Controls.Add(this.labelControl1);
             this.Controls.Add(this.cbTypes);
-            this.Controls.Add(this.sbUbdate);
+            this.Controls.Add(this.sbUpdate);
             this.Controls.Add(this.xtraTabControl1);
             this.Name = "MainForm";
             this.ShowIcon = false;
@@ -337,7 +337,7 @@ namespace ViewFilesUtility
 
         private DevExpress.XtraTab.XtraTabControl xtraTabControl1;
         private DevExpress.XtraTab.XtraTabPage xtraTabPageMain;
-        private DevExpress.XtraEditors.SimpleButton sbUbdate;
+        private DevExpress.XtraEditors.SimpleButton sbUpdate;
         private DevExpress.XtraGrid.GridControl gridControl1;
         private DevExpress.XtraGrid.Views.Grid.GridView gridView1;
         private DevExpress.XtraGrid.Columns.GridColumn gridColumnNumber;

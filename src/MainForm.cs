@@ -35,7 +35,7 @@ namespace ViewFilesUtility
 		private static readonly LogWrapper logWrapper = new LogWrapper(typeof(MainForm));
 		private static ConnectionConfig connectionConfig = new ConnectionConfig();
 		private readonly string ROOT_LOAD_FOLDER = @"c:\tmp";
-		private readonly string ROOT_SAVE_FOLFER = @"c:\tmp";
+		private readonly string ROOT_SAVE_FOLDER = @"c:\tmp";
 		private readonly string MAIN_TAB_NAME = "xtraTabPageMain";
 
 		private readonly List<FileItem> files = new List<FileItem>();
@@ -66,7 +66,7 @@ namespace ViewFilesUtility
 		    // The folder paths from the loader replace the built-in defaults before the first
 		    // scan.
 		    this.ROOT_LOAD_FOLDER = loader.XmlLoadPath;
-		    this.ROOT_SAVE_FOLFER = loader.XmlSavePath;
+		    this.ROOT_SAVE_FOLDER = loader.XmlSavePath;
 		    this.LoadFilesFromRootDir();
 
 		    // Config is loaded after the file scan; MainForm_Load then checks it.
@@ -97,7 +97,7 @@ namespace ViewFilesUtility
         public void LoadFilesFromRootDir()
         {
             this.LoadFilesFromRootDir(ROOT_LOAD_FOLDER);
-            this.LoadFilesFromRootDir(ROOT_SAVE_FOLFER);
+            this.LoadFilesFromRootDir(ROOT_SAVE_FOLDER);
         }
 
         /// <summary>
@@ -173,7 +173,7 @@ namespace ViewFilesUtility
             this.files.Add(item);
         }
 
-        private static bool conectionInited = false;
+        private static bool connectionInited = false;
 
 	    /// <summary>
 	    /// Connects to the back-office server once per process; later calls return true at once.
@@ -182,11 +182,11 @@ namespace ViewFilesUtility
 	    /// </summary>
 	    public static bool InitConnection()
 	    {
-	        if (conectionInited)
+	        if (connectionInited)
 	        {
 	            return true;
 	        }
-	        conectionInited = true;
+	        connectionInited = true;
 
             // Installs a non-caching entity provider before connecting, so entity lookups such as
             // ImportSales' department search go to the server.
@@ -209,7 +209,7 @@ namespace ViewFilesUtility
 	        if (result != ConnectionResult.Success)
 	        {
 		        MessageBox.Show(@"Не удалось соедениться с сервером: " + result);
-		        conectionInited = false;
+		        connectionInited = false;
 		        return false;
 	        }
 	        return true;
@@ -265,7 +265,7 @@ namespace ViewFilesUtility
         /// On the main tab this rescans both folders. On a file tab it closes the tab and opens the
         /// file again, so changes on disk become visible.
         /// </summary>
-        private void sbUbdate_Click(object sender, EventArgs e)
+        private void sbUpdate_Click(object sender, EventArgs e)
         {
             XtraTabPage tabPage = this.xtraTabControl1.SelectedTabPage;
             if (tabPage == null)
@@ -946,16 +946,16 @@ namespace ViewFilesUtility
                 // when the id has no match. Roles are resolved the same way below.
                 if (!string.IsNullOrEmpty(emp.department))
                 {
-                    string deparmentName = "?";
+                    string departmentName = "?";
                     foreach (DepartmentInfo department in obj.departmentEnum)
                     {
                         if (department.id == emp.department)
                         {
-                            deparmentName = department.name;
+                            departmentName = department.name;
                             break;
                         }
                     }
-                    treeList.AddNode(node, @"Id подразделения", emp.department + " (" + deparmentName + ")");
+                    treeList.AddNode(node, @"Id подразделения", emp.department + " (" + departmentName + ")");
                 }
                 if (emp.role.HasValue)
                 {
@@ -1626,7 +1626,7 @@ namespace ViewFilesUtility
             // separator node at the end. Payments and refunds are summed per payment type id; tax
             // figures are summed per VAT rate.
             Dictionary<int, decimal> payments = new Dictionary<int, decimal>();
-            Dictionary<int, decimal> refunPayments = new Dictionary<int, decimal>();
+            Dictionary<int, decimal> refundPayments = new Dictionary<int, decimal>();
             decimal dishesSum = 0;
             decimal dishesRemovalSum = 0;
             Dictionary<decimal, decimal> taxNetSum = new Dictionary<decimal, decimal>();
@@ -1778,11 +1778,11 @@ namespace ViewFilesUtility
                         // type 1 give "Тип: 1, Сумма: 150" under Возвраты.
                         if (!string.IsNullOrEmpty(payment.IsRefund_BooleanAsString) && payment.IsRefund_BooleanAsString.ToLower() == "true")
                         {
-                            if (!refunPayments.ContainsKey(payment.PaymentTypeId))
+                            if (!refundPayments.ContainsKey(payment.PaymentTypeId))
                             {
-                                refunPayments.Add(payment.PaymentTypeId, 0);
+                                refundPayments.Add(payment.PaymentTypeId, 0);
                             }
-                            refunPayments[payment.PaymentTypeId] += payment.sum;
+                            refundPayments[payment.PaymentTypeId] += payment.sum;
                         }
                         else
                         {
@@ -1911,14 +1911,14 @@ namespace ViewFilesUtility
             }
             // The same variable is reused for the refund total, so it is reset to zero first.
             totalPaymentsSum = 0;
-            foreach (KeyValuePair<int, decimal> i in refunPayments)
+            foreach (KeyValuePair<int, decimal> i in refundPayments)
             {
                 totalPaymentsSum += i.Value;
             }
-            int nodeRefunPayments = treeList.AddNode(nodeTotal, @"Возвраты", @"Всего: " + totalPaymentsSum);
-            foreach (KeyValuePair<int, decimal> i in refunPayments)
+            int nodeRefundPayments = treeList.AddNode(nodeTotal, @"Возвраты", @"Всего: " + totalPaymentsSum);
+            foreach (KeyValuePair<int, decimal> i in refundPayments)
             {
-                treeList.AddNode(nodeRefunPayments, @"Тип: " + i.Key, @"Сумма: " + i.Value);
+                treeList.AddNode(nodeRefundPayments, @"Тип: " + i.Key, @"Сумма: " + i.Value);
             }
             treeList.AddNode(nodeTotal, @"Продукты, продажи", @"Всего: " + dishesSum);
             treeList.AddNode(nodeTotal, @"Продукты, удалено", @"Всего: " + dishesRemovalSum);
@@ -1949,10 +1949,10 @@ namespace ViewFilesUtility
             {
                 totalTaxNetSum += i.Value;
             }
-            int taxWithNetSum = treeList.AddNode(nodeTotal, @"С НДС", @"Всего: " + totalTaxNetSum);
+            int nodeTaxWithNet = treeList.AddNode(nodeTotal, @"С НДС", @"Всего: " + totalTaxNetSum);
             foreach (KeyValuePair<decimal, decimal> i in taxWithNet)
             {
-                treeList.AddNode(taxWithNetSum, @"НДС: " + i.Key, @"Сумма: " + i.Value);
+                treeList.AddNode(nodeTaxWithNet, @"НДС: " + i.Key, @"Сумма: " + i.Value);
             }
 
             treeList.FinishAdd();
@@ -1998,20 +1998,20 @@ namespace ViewFilesUtility
 
                 // Принятые явки
                 int nodeTemp = treeList.AddNode(node2, @"Принятые явки", "");
-                iikoCoffeHouseInterface.EmployeeAttendance employeeAttendanceHml = employeeAttendance.GetFirstApproved();
-                while (employeeAttendanceHml != null)
+                iikoCoffeHouseInterface.EmployeeAttendance attendance = employeeAttendance.GetFirstApproved();
+                while (attendance != null)
                 {
-                    AddAttendance(treeList, employeeAttendanceHml, nodeTemp);
-                    employeeAttendanceHml = employeeAttendance.GetNextApproved();
+                    AddAttendance(treeList, attendance, nodeTemp);
+                    attendance = employeeAttendance.GetNextApproved();
                 }
 
                 // Фактические явки
                 nodeTemp = treeList.AddNode(node2, @"Фактические явки", "");
-                employeeAttendanceHml = employeeAttendance.GetFirstActual();
-                while (employeeAttendanceHml != null)
+                attendance = employeeAttendance.GetFirstActual();
+                while (attendance != null)
                 {
-                    AddAttendance(treeList, employeeAttendanceHml, nodeTemp);
-                    employeeAttendanceHml = employeeAttendance.GetNextActual();
+                    AddAttendance(treeList, attendance, nodeTemp);
+                    attendance = employeeAttendance.GetNextActual();
                 }
 
                 employeeAttendance = obj.GetNextEmployeeAttendancesInfo();

@@ -119,7 +119,7 @@ namespace ViewFilesUtility.Tests
                 staff.departmentEnum[0].name = "Терраса";
                 Write(staff, plain: true);
                 tabs.SelectedTabPage = tabs.TabPages[1];
-                press("sbUbdate_Click");
+                press("sbUpdate_Click");
                 Assert.Contains("Id подразделения: D1 (Терраса)", Texts(tabs.SelectedTabPage.Controls.OfType<TreeListView>().Single().Nodes));
 
                 press("sbCloseTab_Click");

@@ -29,7 +29,7 @@ namespace ViewFilesUtility.Tests
             ServerStore.Reload();
             var config = new ConnectionConfig { LoginName = login, Password = password };
             typeof(MainForm).GetField("connectionConfig", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, config);
-            typeof(MainForm).GetField("conectionInited", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            typeof(MainForm).GetField("connectionInited", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             return config;
         }
 
