@@ -288,13 +288,13 @@ namespace ViewFilesUtility
         private void sbLoad_Click(object sender, EventArgs e)
         {
             //запуск диалога для выбора файла
-            OpenFileDialog rootFolderFromBrowser = new OpenFileDialog();
-            rootFolderFromBrowser.CheckFileExists = true;
-            rootFolderFromBrowser.CheckPathExists = true;
-            rootFolderFromBrowser.DefaultExt = "*.*";
-            rootFolderFromBrowser.Title = @"Выберите файл";
+            OpenFileDialog fileDialog = new OpenFileDialog();
+            fileDialog.CheckFileExists = true;
+            fileDialog.CheckPathExists = true;
+            fileDialog.DefaultExt = "*.*";
+            fileDialog.Title = @"Выберите файл";
 
-            DialogResult result = rootFolderFromBrowser.ShowDialog(this);
+            DialogResult result = fileDialog.ShowDialog(this);
             // A file that is already listed is reused, so its tab maps to the existing FileItem. A
             // new file is added to the list and the grid is refreshed before its tab opens.
             if (result == DialogResult.OK)
@@ -302,7 +302,7 @@ namespace ViewFilesUtility
                 FileItem item = null;
                 foreach (var f in this.files)
                 {
-                    if (f.FullPath == rootFolderFromBrowser.FileName)
+                    if (f.FullPath == fileDialog.FileName)
                     {
                         item = f;
                         break;
@@ -310,7 +310,7 @@ namespace ViewFilesUtility
                 }
                 if (item == null)
                 {
-                    item = FileItem.CreateFromFilePath(rootFolderFromBrowser.FileName, this.files.Count + 1);
+                    item = FileItem.CreateFromFilePath(fileDialog.FileName, this.files.Count + 1);
                     AddFileToList(item);
                     
                     this.UpdateFilter();
@@ -461,8 +461,8 @@ namespace ViewFilesUtility
                     {
                         // Sales files are looked up by business day number; a missing number makes
                         // this cast throw.
-                        Sales s = loader.LoadFile<iikoCoffeHouseInterface.Sales>((int)fileItem.BusinessDayNumber, fileItem.PointOfSaleId, fileItem.IsEmergency);
-                        ImportSales(fileItem.PointOfSaleId, s);
+                        Sales sales = loader.LoadFile<iikoCoffeHouseInterface.Sales>((int)fileItem.BusinessDayNumber, fileItem.PointOfSaleId, fileItem.IsEmergency);
+                        ImportSales(fileItem.PointOfSaleId, sales);
                     }
                     else if (fileItem.FileType == FileType.ANNOUNCEMENT)
                     {
@@ -491,12 +491,12 @@ namespace ViewFilesUtility
         {
             try
             {
-                using (ExportInfo e2 = new ExportInfo())
+                using (ExportInfo exportInfo = new ExportInfo())
                 {
-                    e2.ShowDialog();
+                    exportInfo.ShowDialog();
                     // After a successful export the folders are rescanned, so newly written files
                     // appear in the list.
-                    if (e2.DialogResult == DialogResult.OK)
+                    if (exportInfo.DialogResult == DialogResult.OK)
                     {
                         this.LoadFilesFromRootDir();
                     }
@@ -522,18 +522,17 @@ namespace ViewFilesUtility
                     if (this.tabItems.ContainsKey(this.xtraTabControl1.SelectedTabPage.Name))
                     {
                         FileItem fileItem = this.tabItems[this.xtraTabControl1.SelectedTabPage.Name];
-                        string s1 = "";
-                        string s2 = "";
-                        // s1 collects errors and s2 warnings. The file counts as valid only when
-                        // both stay empty.
-                        ValidateFile.PerformValidation(fileItem, ref s1, ref s2);
-                        if (string.IsNullOrEmpty(s1) && string.IsNullOrEmpty(s2))
+                        string errors = "";
+                        string warnings = "";
+                        // The file counts as valid only when both stay empty.
+                        ValidateFile.PerformValidation(fileItem, ref errors, ref warnings);
+                        if (string.IsNullOrEmpty(errors) && string.IsNullOrEmpty(warnings))
                         {
                             MessageBox.Show(@"Файл корректен");
                         }
                         else
                         {
-                            MessageBox.Show(@"Найдены следующие ошибки:" + "\n" + s1 + "\nПредупреждения:\n" + s2);
+                            MessageBox.Show(@"Найдены следующие ошибки:" + "\n" + errors + "\nПредупреждения:\n" + warnings);
                         }
                     }
                 }
@@ -554,21 +553,21 @@ namespace ViewFilesUtility
 
             FileItem fileItem = this.tabItems[this.xtraTabControl1.SelectedTabPage.Name];
 
-            SaveFileDialog rootFolderFromBrowser = new SaveFileDialog();
-            rootFolderFromBrowser.FilterIndex = 1;
-            rootFolderFromBrowser.Filter = @"XML files|*.dat|Crypted files|*.dat";
-            rootFolderFromBrowser.Title = @"Выберите файл";
-            rootFolderFromBrowser.FileName = fileItem.FileName;
+            SaveFileDialog fileDialog = new SaveFileDialog();
+            fileDialog.FilterIndex = 1;
+            fileDialog.Filter = @"XML files|*.dat|Crypted files|*.dat";
+            fileDialog.Title = @"Выберите файл";
+            fileDialog.FileName = fileItem.FileName;
 
-            DialogResult result = rootFolderFromBrowser.ShowDialog(this);
+            DialogResult result = fileDialog.ShowDialog(this);
             if (result == DialogResult.OK)
             {
                 bool crypt = true;
-                string dstFile = rootFolderFromBrowser.FileName;
+                string dstFile = fileDialog.FileName;
                 // The two filter entries share the same *.dat mask, so the dialog's FilterIndex is
                 // the only thing telling them apart. Index 1 ("XML files") means plain output with
                 // a null crypter; index 2 means encrypted.
-                if (rootFolderFromBrowser.FilterIndex == 1)
+                if (fileDialog.FilterIndex == 1)
                 {
                     crypt = false;
                 }
@@ -712,12 +711,12 @@ namespace ViewFilesUtility
                     {
                         return;
                     }
-                    byte[] tmp = XMLHelper.Crypter.DecryptData(crypto.Data);
+                    byte[] zipData = XMLHelper.Crypter.DecryptData(crypto.Data);
                     // GetRandomFileName without its extension gives a fresh folder name on each
                     // open. Opening the same container twice therefore unpacks it twice, into
                     // separate folders, and never overwrites an earlier unpack.
                     string dirName = Path.Combine(item.Dir, Path.GetFileNameWithoutExtension(Path.GetRandomFileName()));
-                    Zip1251.ExtractZipFile(tmp, dirName);
+                    Zip1251.ExtractZipFile(zipData, dirName);
                     string[] tmpFilesList = Directory.GetFiles(dirName, "*.dat", SearchOption.TopDirectoryOnly);
                     foreach (string tmpFile in tmpFilesList)
                     {
