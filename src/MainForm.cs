@@ -1531,7 +1531,7 @@ namespace ViewFilesUtility
         /// </summary>
         private static bool LoadData<T>(string fileName, out T value)
         {
-            var save = iikoCoffeHouseInterface.XMLHelper.Crypter;
+            var savedCrypter = XMLHelper.Crypter;
             bool result = false;
             try
             {
@@ -1566,7 +1566,7 @@ namespace ViewFilesUtility
                 }
             }
             // From here on the global crypter is again the one that was active on entry.
-            XMLHelper.Crypter = save;
+            XMLHelper.Crypter = savedCrypter;
             return result;
         }
 
@@ -1576,20 +1576,16 @@ namespace ViewFilesUtility
 		/// </summary>
 		private static iikoCoffeHouseInterface.Menu getMenuFromExternal( string fileName)
 		{
-			iikoCoffeHouseInterface.Menu obj = null;
-			bool initDeployer = false;
 			// A non-caching entity provider is installed for the duration of the conversion. The
 			// finally block then sets the factory to null, replacing whatever InitConnection may
 			// have installed earlier.
-			EntityManager.EntitiesProviderFactory = new Resto.Common.NonCacheEntitiesProviderFactory(true);
-			initDeployer = true;
+			EntityManager.EntitiesProviderFactory = new NonCacheEntitiesProviderFactory(true);
 			try
 			{
 				using (var fileStream = new FileStream(fileName, FileMode.Open))
 				{
-					obj = iikoCoffeHouseIntegration.Adapter.Convert(Serializer.Deserialize<ExternalMenu>(fileStream, false), MenuSortMode.DEFAULT);
+					return Adapter.Convert(Serializer.Deserialize<ExternalMenu>(fileStream, false), MenuSortMode.DEFAULT);
 				}
-				return obj;
 			}
 			catch (Exception)
 			{
@@ -1597,10 +1593,7 @@ namespace ViewFilesUtility
 			}
 			finally
 			{
-				if (initDeployer)
-				{
-					EntityManager.EntitiesProviderFactory = null;
-				}
+				EntityManager.EntitiesProviderFactory = null;
 			}
 		}
 
@@ -2177,18 +2170,18 @@ namespace ViewFilesUtility
                 treeList.AddNode(nodeAnnouncement, @"Текст новости в формате RTF.", announcement.TextFormatted);
                 treeList.AddNode(nodeAnnouncement, @"Отображать дату сообщения", announcement.ShowTime.ToString());
                 // Departments, Roles and Users are read as arrays with Length.
-                int nodeDepartments = treeList.AddNode(nodeAnnouncement, @"Список ТП, где показывается новость", (announcement.Departments.Length).ToString());
+                int nodeDepartments = treeList.AddNode(nodeAnnouncement, @"Список ТП, где показывается новость", announcement.Departments.Length.ToString());
                 foreach (var em in announcement.Departments)
                 {
                     treeList.AddNode(nodeDepartments, @"код", em);
                 }
 
-                nodeDepartments = treeList.AddNode(nodeAnnouncement, @"Список кодов ролей", (announcement.Roles.Length).ToString());
+                nodeDepartments = treeList.AddNode(nodeAnnouncement, @"Список кодов ролей", announcement.Roles.Length.ToString());
                 foreach (var em in announcement.Roles)
                 {
                     treeList.AddNode(nodeDepartments, @"код", em);
                 }
-                nodeDepartments = treeList.AddNode(nodeAnnouncement, @"Список кодов сотрудников", (announcement.Users.Length).ToString());
+                nodeDepartments = treeList.AddNode(nodeAnnouncement, @"Список кодов сотрудников", announcement.Users.Length.ToString());
                 foreach (var em in announcement.Users)
                 {
                     treeList.AddNode(nodeDepartments, @"код", em);
