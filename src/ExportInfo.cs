@@ -65,7 +65,7 @@ namespace ViewFilesUtility
             // The current crypter is saved so plain XML output can be produced by clearing it for
             // this one export, then restored afterwards. Later exports in the same session keep
             // encrypting only if that restore runs.
-            var cryptBAK = XMLHelper.Crypter;
+            var savedCrypter = XMLHelper.Crypter;
             if (radioButtonXML.Checked)
             {
                 XMLHelper.Crypter = null;
@@ -123,7 +123,7 @@ namespace ViewFilesUtility
 
             // This puts back the crypter saved before the export, whether or not plain XML was
             // chosen.
-            XMLHelper.Crypter = cryptBAK;
+            XMLHelper.Crypter = savedCrypter;
         }
 
         private void buttonDayNumberUpload_Click(object sender, EventArgs e)

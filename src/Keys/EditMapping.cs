@@ -77,7 +77,7 @@ namespace ViewFilesUtility.Keys
                                };
                 // The lambda captures this item's type, so each menu entry runs its own import
                 // kind.
-                item.Click += (e, i)=>
+                item.Click += (sender, args)=>
                 { ImportMapping(type); };
                 contextMenuAction.Items.Add(item);
                 
@@ -444,7 +444,7 @@ namespace ViewFilesUtility.Keys
                 {
                     var rt = (RemovalType) entity;
                     Name = rt.NameLocal;
-                    NativeAttr = rt.Writeoff ? Resources.EditMaippingWritoff : Resources.EditMappingWithoutWriteoff;
+                    NativeAttr = rt.Writeoff ? Resources.EditMappingWriteoff : Resources.EditMappingWithoutWriteoff;
                 }
                 else
                 if (entity != null)

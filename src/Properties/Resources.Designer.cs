@@ -82,9 +82,9 @@ namespace ViewFilesUtility.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Со списанием.
         /// </summary>
-        internal static string EditMaippingWritoff {
+        internal static string EditMappingWriteoff {
             get {
-                return ResourceManager.GetString("EditMaippingWritoff", resourceCulture);
+                return ResourceManager.GetString("EditMappingWriteoff", resourceCulture);
             }
         }
         
