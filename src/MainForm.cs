@@ -1986,10 +1986,10 @@ namespace ViewFilesUtility
                 treeList.AddNode(node, @"id сотрудника", employeeAttendance.Id ?? "");
                 treeList.AddNode(node, @"Табельный номер сотрудника", employeeAttendance.Code ?? "");
 
-                int node2 = treeList.AddNode(node, @"Явки", "");
+                int nodeAttendances = treeList.AddNode(node, @"Явки", "");
 
                 // Принятые явки
-                int nodeTemp = treeList.AddNode(node2, @"Принятые явки", "");
+                int nodeTemp = treeList.AddNode(nodeAttendances, @"Принятые явки", "");
                 iikoCoffeHouseInterface.EmployeeAttendance attendance = employeeAttendance.GetFirstApproved();
                 while (attendance != null)
                 {
@@ -1998,7 +1998,7 @@ namespace ViewFilesUtility
                 }
 
                 // Фактические явки
-                nodeTemp = treeList.AddNode(node2, @"Фактические явки", "");
+                nodeTemp = treeList.AddNode(nodeAttendances, @"Фактические явки", "");
                 attendance = employeeAttendance.GetFirstActual();
                 while (attendance != null)
                 {
